@@ -1,0 +1,2 @@
+//公共操作类
+public class XmlSet{}
