@@ -1,5 +1,5 @@
 using System;
-using Model;
+using static Model;
 using SimpleFramework;
 using UnityEngine;
 using System.Collections.Generic;

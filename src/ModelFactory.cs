@@ -1,5 +1,5 @@
 using GameTypeEnumRegistration;
-using Model;
+using static Model;
 using SimpleFramework;
 
 public class ModelFactory

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System;
 
 /// <summary>
 /// Describes one tile segment. type defaults to Line until setType is called.
