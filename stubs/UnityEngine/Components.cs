@@ -27,7 +27,8 @@ namespace UnityEngine
 
     public class Material : Object
     {
-        public Color color = Color.white;
+        [NonSerialized] readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        public void SetFloat(string name, float value) { floats[name] = value; }
     }
 
     public class Collider : Component
@@ -267,7 +268,7 @@ namespace UnityEngine
         {
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
             {
-                Type t = a.GetType(className);
+                Type t = a.GetType(className) ?? a.GetReferencedAssemblies().Select(n => Assembly.Load(n).GetType(className)).FirstOrDefault(x => x != null);
                 if (t != null) return t;
             }
             throw new TypeLoadException("Java class " + className + " not found");

@@ -1,0 +1,97 @@
+// Stand-in of the device's Java side (com.unity3d.player.UnityPlayer and its activity with the SDKs): calls are logged; SMS billing answers unpaid.
+using System.Text.Json;
+using UnityEngine;
+
+namespace com.unity3d.player
+{
+    public class UnityPlayer
+    {
+        public static UnityPlayerActivity currentActivity = new UnityPlayerActivity();
+
+        /// <summary>Delivers the message to the named object, as Unity's native bridge does.</summary>
+        public static void UnitySendMessage(string gameObjectName, string methodName, string message)
+        {
+            GameObject go = GameObject.Find(gameObjectName);
+            if (go == null) { Debug.LogError("UnitySendMessage: no object " + gameObjectName); return; }
+            go.SendMessage(methodName, message);
+        }
+    }
+
+    public class UnityPlayerActivity
+    {
+        /// <summary>The object whose AndroidSDKManager receives the SDK's answers.</summary>
+        const string Receiver = "AndroidSDKManager";
+
+        static bool answerPaid;
+
+        /// <summary>For tests only: makes Buy answer that the SMS payment went through.</summary>
+        public static void AnswerPaidForTest(bool paid) { answerPaid = paid; }
+
+        static void Log(string call) { Debug.Log("UnityPlayerActivity." + call); }
+
+        public void GetDPI()
+        {
+            Log("GetDPI()");
+            Answer("DPIMethod", "320");
+        }
+
+        public void InitSDK() { Log("InitSDK()"); }
+        public void MoreGame() { Log("MoreGame()"); }
+        public void ExitGame() { Log("ExitGame()"); }
+        public void OpenMusic() { Log("OpenMusic()"); }
+        public void ShowActive() { Log("ShowActive()"); }
+        public void Login360() { Log("Login360()"); }
+        public void BaiDuPause() { Log("BaiDuPause()"); }
+        public void GetSDKGfit(string id, string cdkey) { Log("GetSDKGfit(" + id + ", " + cdkey + ")"); }
+
+        /// <summary>No WeChat here: the share answers that it failed.</summary>
+        public void WeiChatShare()
+        {
+            Log("WeiChatShare()");
+            Answer("ShareResult", "{\"result\":\"Fail\"}");
+        }
+
+        public void CaptureScreenWeiChatShare(string url)
+        {
+            Log("CaptureScreenWeiChatShare(" + url + ")");
+            Answer("ShareResult", "{\"result\":\"Fail\"}");
+        }
+
+        /// <summary>SMS billing: no payment is made, so the answer is the SDK's failure result unless a test asked for paid.</summary>
+        public void Buy(string smsNumber, string modelId)
+        {
+            Log("Buy(" + smsNumber + ", " + modelId + ")");
+            int.TryParse(modelId, out int model);
+            int.TryParse(smsNumber, out int sms);
+            Answer("SMSResult", JsonSerializer.Serialize(new
+            {
+                result = answerPaid ? "Success" : "Fail",
+                desc = answerPaid ? "paid" : "payment failed",
+                modelId = model,
+                price = 0,
+                smsId = sms
+            }));
+        }
+
+        /// <summary>Sends the answer on the next frame, after the call has returned, as the SDK answers asynchronously.</summary>
+        static void Answer(string method, string message)
+        {
+            var go = new GameObject("UnitySendMessage " + method);
+            Object.DontDestroyOnLoad(go);
+            go.AddComponent<DeferredMessage>().Set(method, message);
+        }
+
+        class DeferredMessage : MonoBehaviour
+        {
+            string method, message;
+
+            internal void Set(string method, string message) { this.method = method; this.message = message; }
+
+            void Update()
+            {
+                Destroy(gameObject);
+                UnityPlayer.UnitySendMessage(Receiver, method, message);
+            }
+        }
+    }
+}
