@@ -498,4 +498,12 @@ public class HeroModel {
     {
         return clothesList;
     }
+
+    /// <summary>
+    /// REMOTE heroes are the playable ones; MainMenuPanel counts them as type 0.
+    /// </summary>
+    public enum HeroType
+    {
+        REMOTE,
+    }
 }

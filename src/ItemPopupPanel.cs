@@ -109,7 +109,7 @@ public class ItemPopupPanel : GameBasePanel
     }
 
     /// <summary>
-    /// The item id of a shop row is the integer value of its Type. VIP rows have no count and are
+    /// The item id of a shop row is the integer value of its Type. Rows of no single item (ShopType.Nothing) have no count and are
     /// skipped, matching HideCountLabel.
     /// </summary>
     public void OnShowItemCount()
@@ -118,7 +118,7 @@ public class ItemPopupPanel : GameBasePanel
         foreach (Item item in items)
         {
             ShopModel shopModel = ConfigContext.GetInstance().GetShopById(item.toolId);
-            if (shopModel.Type != ItemTypeEnum.VIP)
+            if (shopModel.Type != ShopType.Nothing)
             {
                 int itemId =(int)shopModel.Type;
                 item.SetCuontLabel((PlayerSession.getInstance().GetItemModelById(itemId)).getCount().ToString());
@@ -135,7 +135,7 @@ public class ItemPopupPanel : GameBasePanel
 
     /// <summary>
     /// Waits one frame, then builds one row per shop entry in ShowOrder order. Each row shows the
-    /// price currency icon and its price, and the player's owned count unless it is VIP.
+    /// price currency icon and its price, and the player's owned count unless it is a row of no single item.
     /// </summary>
     IEnumerator ShowShop(GameObject itemPrefab, Transform panelParent)
     {
@@ -158,7 +158,7 @@ public class ItemPopupPanel : GameBasePanel
                 go.GetComponent<Item>().SetIconSprite(models[i].Icon);
                 go.GetComponent<Item>().SetSaleTypeSprite(configItemModel.getIcon());
                 go.GetComponent<Item>().SetPrice(models[i].getPriceItemCount().ToString());
-                if (models[i].Type == ItemTypeEnum.VIP)
+                if (models[i].Type == ShopType.Nothing)
                 {
                     go.GetComponent<Item>().HideCountLabel();
                 }

@@ -8,6 +8,11 @@ public enum TileTypeEnum
     Right,
     Line,
     LineAndSpin,
+    Narrow,
+    Ramp,
+    ForkRoad,
+    Spiral,
+    Bridge,
 }
 
 /// <summary>

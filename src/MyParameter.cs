@@ -42,4 +42,15 @@ public class MyParameter
     public static float topFloatSpeed = 27;
     public static string Screenshotfilename = "myshare.png";
     public static int unlockHeroCountAchieveId = 10161;
+    /// <summary>
+    /// Values of PlayerSession.MasterNowId, the village head gift the SDK switches on.
+    /// </summary>
+    public const int CunZhangZhuFu_ID = 1;
+    public const int CunZhangLiWu_ID = 2;
+    public const int CunZhangXinFaMing_ID = 3;
+    public static int ID_AUDIO_CLICK = 14024;
+    public static int ID_AUDIO_START_GAME = 14025;
+    public static int UnSignIn = 0;
+    public static int UnFinishGuide = 0;
+    public static int un_unlockState = 0;
 }

@@ -29,6 +29,18 @@ namespace UnityEngine
 
         internal static void Register(GameObject go) { objects.Add(go); }
 
+        /// <summary>Takes a hierarchy built inactive out of the scene as an active prefab asset, as the scene's prefab fields hold them.</summary>
+        public static GameObject Prefab(GameObject root)
+        {
+            foreach (Transform t in root.GetComponentsInChildren<Transform>(true))
+            {
+                t.gameObject.isAsset = true;
+                objects.Remove(t.gameObject);
+            }
+            root.SetActive(true);
+            return root;
+        }
+
         /// <summary>Runs one frame: Start, FixedUpdate, Update, coroutines, Invoke, LateUpdate, end of frame, Destroy, level loads.</summary>
         public static void Frame(float deltaTime)
         {
@@ -150,7 +162,7 @@ namespace UnityEngine
 
         internal static void ActivationChanged(GameObject go, bool nowActive)
         {
-            if (cloning > 0) return;
+            if (cloning > 0 || go.isAsset) return;
             foreach (Component c in go.components.ToArray())
             {
                 if (c.isDestroyed) continue;

@@ -1,5 +1,6 @@
-// Stand-in of MiniJSON: Json.Deserialize handed on to System.Text.Json.
+// Stand-in of MiniJSON: Json.Deserialize and Json.Serialize handed on to System.Text.Json.
 using System.Collections.Generic;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace MiniJSON
@@ -16,6 +17,11 @@ namespace MiniJSON
             }
             catch (JsonException) { return null; }
         }
+
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
+
+        /// <summary>Dictionaries as objects, lists as arrays, enums as their numbers.</summary>
+        public static string Serialize(object obj) { return JsonSerializer.Serialize(obj, options); }
 
         static object ToObject(JsonElement e)
         {

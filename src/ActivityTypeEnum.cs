@@ -1,0 +1,5 @@
+public enum ActivityTypeEnum
+{
+    None,
+    ChengYuShouJi,
+}

@@ -1,0 +1,7 @@
+public enum ArrowDirection
+{
+    left,
+    right,
+    up,
+    down,
+}

@@ -1,0 +1,7 @@
+public enum BGMType
+{
+    BattleBGM,
+    HomeBGM,
+    BossWarBGM,
+    LoadingBGM,
+}

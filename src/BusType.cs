@@ -1,0 +1,5 @@
+public enum BusType
+{
+    Static,
+    Dynamic,
+}

@@ -1,0 +1,20 @@
+public enum CameraMoveType
+{
+    Arc,
+    FeixingQi,
+    FeixingQiOver,
+    FlyCraft,
+    FlyCraftOver,
+    SpiralOver,
+    WingOver,
+    Ramp,
+    RampOver,
+    CableWayOver,
+    RampSheepCountry,
+    RampSheepCountryMiddle,
+    RampSheepCountryLeft,
+    ArchedDoor,
+    TransitionA,
+    TransitionB,
+    TransitionBOver,
+}

@@ -1,0 +1,10 @@
+public enum CloseButtonEnum
+{
+    CloseButton,
+    CloseSignButton,
+    CloseUnClockButton,
+    ClickStart,
+    CloseSettingButton,
+    CloseGongGaoButton,
+    CloseExplainTipsButton,
+}

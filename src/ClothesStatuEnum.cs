@@ -1,0 +1,6 @@
+public enum ClothesStatuEnum
+{
+    Unlock,
+    Selected,
+    Notselected,
+}

@@ -1,0 +1,5 @@
+public enum CollectionItemType
+{
+    RedBag,
+    GoldBox,
+}

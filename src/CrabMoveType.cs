@@ -1,0 +1,5 @@
+public enum CrabMoveType
+{
+    LeftToRight,
+    RightToLeft,
+}

@@ -1,0 +1,7 @@
+public enum FlyItemTypeEnum
+{
+    GoldCoin,
+    GoldBox,
+    RedBag,
+    CollectionWords,
+}

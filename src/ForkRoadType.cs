@@ -1,0 +1,5 @@
+public enum ForkRoadType
+{
+    Tile,
+    BossWar,
+}

@@ -1,0 +1,5 @@
+public enum GamePerformanceEnum
+{
+    High,
+    Low,
+}

@@ -1,0 +1,4 @@
+public enum GamePlayPanelControllerEnum
+{
+    UpdateInfo,
+}

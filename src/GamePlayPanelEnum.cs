@@ -1,0 +1,20 @@
+public enum GamePlayPanelEnum
+{
+    OnReSetAchieveGrid,
+    OnRepositoin,
+    OnSetItemUIType,
+    OnShowHeroInfo,
+    OnShowHeroLevelInfo,
+    OnShowItemCount,
+    OnShowPlayerLever,
+    OnShowSignItems,
+    OnShowTotalWealth,
+    ShowCunZhangZhuFu,
+    ShowPlayerStatueInfo,
+    ShowThisPanel,
+    TitlesSelectedResetUI,
+    UpdateAllGiftBag,
+    UpdateAllGoods,
+    UpdateRankListShowInfo,
+    UpdateTitlesInPlayerInfo,
+}

@@ -1,0 +1,5 @@
+public enum GameSceneTypeEnum
+{
+    Normal,
+    Tutorial,
+}

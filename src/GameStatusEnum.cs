@@ -1,0 +1,6 @@
+public enum GameStatusEnum
+{
+    Start,
+    Pause,
+    GameOver,
+}

@@ -1,0 +1,5 @@
+public enum GameTagEnum
+{
+    HERO,
+    RELIVEPOINT,
+}

@@ -1,0 +1,5 @@
+public enum GameTypeEnum
+{
+    Normal,
+    Boss,
+}

@@ -1,0 +1,8 @@
+public enum GiftBagEnum
+{
+    HeroGift,
+    Recharge,
+    ShopItem,
+    CunZhangZhuFu,
+    ZhiZunDaoJuLiBao,
+}

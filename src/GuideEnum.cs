@@ -1,0 +1,7 @@
+public enum GuideEnum
+{
+    StartGameGuide,
+    GameOperateGuide,
+    UpgradeGuide,
+    LuckDrawGuide,
+}

@@ -1,0 +1,8 @@
+public enum GuideModelProcess
+{
+    bosscoming,
+    showfasheqi,
+    showlighting,
+    showguidemissile,
+    allover,
+}

@@ -1,0 +1,5 @@
+public enum HeroLiveStatus
+{
+    Live,
+    Dead,
+}

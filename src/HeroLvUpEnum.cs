@@ -1,0 +1,6 @@
+public enum HeroLvUpEnum
+{
+    None,
+    Coin,
+    SMS,
+}

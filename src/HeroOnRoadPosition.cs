@@ -1,0 +1,6 @@
+public enum HeroOnRoadPosition
+{
+    Left,
+    Middle,
+    Right,
+}

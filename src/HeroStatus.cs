@@ -1,0 +1,6 @@
+public enum HeroStatus
+{
+    IDLE,
+    RUN,
+    DOWN,
+}

@@ -1,0 +1,7 @@
+public enum HeroWorldDirection
+{
+    Forward,
+    Right,
+    Back,
+    Left,
+}

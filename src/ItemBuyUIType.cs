@@ -1,0 +1,5 @@
+public enum ItemBuyUIType
+{
+    Main,
+    GamePlay,
+}

@@ -1,0 +1,6 @@
+public enum ItemPositionEnum
+{
+    Left,
+    Middle,
+    Right,
+}

@@ -1,0 +1,10 @@
+public enum ItemStatisticalReasonEnum
+{
+    Buy,
+    LuckDraw,
+    SignReward,
+    CombatConsume,
+    RedBag,
+    DailyDuty,
+    LiBao,
+}

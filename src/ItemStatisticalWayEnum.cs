@@ -1,0 +1,6 @@
+public enum ItemStatisticalWayEnum
+{
+    Buy,
+    Consume,
+    Get,
+}

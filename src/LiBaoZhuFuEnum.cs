@@ -1,0 +1,10 @@
+public enum LiBaoZhuFuEnum
+{
+    CunZhangZhuFu,
+    MYYDaLiBao,
+    XinShouLiBao,
+    XYYNewYearClothes,
+    TeShuYouHuiLiBao,
+    CunZhangLiWu,
+    CunZhangXinFaMing,
+}

@@ -1,0 +1,6 @@
+public enum MaskEnum
+{
+    Mask_Opaque,
+    Mask_TransParents,
+    Mask_LoadingPic,
+}

@@ -1,0 +1,8 @@
+public enum MenuButtonEnum
+{
+    ChallengeButton,
+    DutyButton,
+    RankButton,
+    SuperMaketButton,
+    ActivityButton,
+}

@@ -1,0 +1,8 @@
+public interface ModelRemote
+{
+    string ModelToJsonData();
+
+    void JsonDataToModifiedModel(string jsondata);
+
+    void ShowValue();
+}

@@ -1,0 +1,5 @@
+public enum MoveDirectionType
+{
+    Forward,
+    Back,
+}

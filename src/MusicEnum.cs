@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound ids for MusicManager.PlayUIAudio.
+/// </summary>
+public class MusicEnum
+{
+    public const int buttonClick = 14024;
+}

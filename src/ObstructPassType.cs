@@ -1,0 +1,6 @@
+public enum ObstructPassType
+{
+    Normal,
+    Jump,
+    Down,
+}

@@ -1,0 +1,6 @@
+public enum ObstructType
+{
+    Static,
+    BianFu,
+    ZhongDian,
+}

@@ -1,0 +1,5 @@
+public enum OpenGoldBoxSence
+{
+    GamePlay,
+    Free,
+}

@@ -1,0 +1,6 @@
+using System.Collections.Generic;
+
+public interface PetsSetRemote
+{
+    List<PetsModel> GetContentModelList();
+}

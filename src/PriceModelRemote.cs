@@ -1,0 +1,14 @@
+public interface PriceModelRemote
+{
+    bool IsWealthUponPrice();
+
+    int GetMoreWealthNeedToPay();
+
+    void Pay();
+
+    PriceModelPriority GetPriority();
+
+    string GetPriceSpriteName();
+
+    int GetPrice();
+}

@@ -1,0 +1,12 @@
+using System;
+
+public interface ProduceItemRemote
+{
+    PossibilitiesModel GetProduction();
+
+    void ConSumeProduction();
+
+    void GetNextProduceTime(out DateTime nexttime);
+
+    bool IsProduceItemWorking();
+}

@@ -1,0 +1,5 @@
+public enum RankListUIType
+{
+    Main,
+    GameOver,
+}

@@ -1,0 +1,5 @@
+public enum RankTypeEnum
+{
+    Score,
+    RedBag,
+}

@@ -1,0 +1,5 @@
+public enum RechargeSuccessAndFail
+{
+    Successed,
+    Failure,
+}

@@ -1,0 +1,6 @@
+public interface RiskGuideActionRemote
+{
+    void ShowGuide();
+
+    void SelfGuideEnd();
+}

@@ -1,0 +1,8 @@
+public interface RiskGuideModelRemote
+{
+    bool IsCanGuide(int currentRiskLevel);
+
+    bool IsGuideFinish();
+
+    void FinishGuideAndSave();
+}

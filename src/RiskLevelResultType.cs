@@ -1,0 +1,5 @@
+public enum RiskLevelResultType
+{
+    Success,
+    Failure,
+}

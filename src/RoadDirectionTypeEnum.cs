@@ -1,0 +1,7 @@
+public enum RoadDirectionTypeEnum
+{
+    Default,
+    Left,
+    Middle,
+    Right,
+}

@@ -1,0 +1,4 @@
+public enum RunPositions
+{
+    air,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Sound effect ids for MusicManager.PlayUIAudio.
+/// </summary>
+public class SFX
+{
+    public const int Button = 14024;
+}

@@ -1,0 +1,5 @@
+public enum ShuYeType
+{
+    Start,
+    Stop,
+}

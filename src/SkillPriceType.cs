@@ -1,0 +1,7 @@
+public enum SkillPriceType
+{
+    Menget,
+    Shield,
+    WuDiChongCi,
+    ScoreAddition,
+}

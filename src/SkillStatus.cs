@@ -1,0 +1,5 @@
+public enum SkillStatus
+{
+    SkillInActive,
+    SkillActive,
+}

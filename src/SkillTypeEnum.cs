@@ -1,0 +1,19 @@
+public enum SkillTypeEnum
+{
+    BossThrowItems,
+    Cake,
+    ClockWork,
+    DoubleGoldCoin,
+    GetGoldCoin,
+    Invincible,
+    Magnet,
+    PaperAirplane,
+    Relive,
+    RemoteAttack,
+    Shield,
+    ThrowStone,
+    Wing,
+    WoNiu,
+    BossLighting,
+    SuperMagnet,
+}

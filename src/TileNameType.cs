@@ -1,0 +1,8 @@
+namespace DataAccess
+{
+    public enum TileNameType
+    {
+        HaveGet,
+        NotGet,
+    }
+}

@@ -1,0 +1,5 @@
+public enum UnlockConditionEnum
+{
+    DaoJu,
+    DuanDai,
+}

@@ -1,0 +1,7 @@
+public enum UpgradeUIEnum
+{
+    Main,
+    Relieve,
+    GameOver,
+    Hero,
+}

@@ -1,0 +1,5 @@
+public enum VirtualGoodsSourceStatisticalTypeEnum
+{
+    Produce,
+    Consume,
+}

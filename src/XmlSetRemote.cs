@@ -1,0 +1,4 @@
+public interface XmlSetRemote
+{
+    void LoadYourXML(string path, string tag);
+}

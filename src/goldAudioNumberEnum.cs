@@ -1,0 +1,5 @@
+public enum goldAudioNumberEnum
+{
+    four = 4,
+    seven = 7,
+}
