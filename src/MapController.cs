@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using Assets.Scripts.Model;
 
 /// <summary>
 /// Lays road tiles ahead of the hero and retires the oldest once more than tileCountMax are live.

@@ -1,0 +1,6 @@
+/// <summary>
+/// boss 难度，SkillModel 只保存它的列表
+/// </summary>
+public class BossDiffcultModel
+{
+}
