@@ -73,6 +73,17 @@ public partial class AllowProduceItem : AllowProduceItemRemote {
         getNowTimeInRealWorld(out _nowtime);
     }
     /// <summary>
+    /// 获取上次生产时间；没存过或读不出时从现在算起
+    /// </summary>
+    /// <param name="lastproducetime"></param>
+    void getLastTimeInSessionData(out DateTime lastproducetime) {
+        string value;
+        PlayerSession.getInstance().GetSessionStringValue(lastproducekey, string.Empty, out value);
+        if(!DateTime.TryParseExact(value, _datetimeFormatString, null, System.Globalization.DateTimeStyles.None, out lastproducetime)) {
+            lastproducetime = DateTime.Now;
+        }
+    }
+    /// <summary>
     /// 获取真实世界的现在时间
     /// </summary>
     /// <param name="nowtime"></param>

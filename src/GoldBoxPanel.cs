@@ -87,7 +87,7 @@ public class GoldBoxPanel : MonoBehaviour
                 ReadyOpenGoldBox();
             } else if (openGoldBoxSence == OpenGoldBoxSence.Free) {
                 // A failed purchase returns without opening or recording anything.
-                if (BuyAndRechargeUtil.Buy(MyParameter.luckDrawCostId, openGoldBoxPrice)) {
+                if (BuyAndRechargeUtil.Buy(MyParameter.luckDrawCostId, openGoldBoxPrice, null)) {
                     DataEyeEvent.GetInstance().VirtualMonetaryProduceStatistics(VirtualGoodsSourceStatisticalTypeEnum.Consume, VirtualMoneyReason.LuckDraw, 
                                                                                 (VirtualMoneyEnum)MyParameter.luckDrawCostId, openGoldBoxPrice, PlayerSession.getInstance().GetItemModelById(MyParameter.luckDrawCostId).getCount());
                     ReadyOpenGoldBox();

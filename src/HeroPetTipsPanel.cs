@@ -13,6 +13,9 @@ public class HeroPetTipsPanel : MonoBehaviour,HeroPetTipsPanelRemote,PanelUIEven
 	
 	public GameObject ConfirmButton;
 
+	public void OpenPanel(GameObject go){
+		((PanelUIEventListenerRemote)this).OpenPanel(go);
+	}
 	void PanelUIEventListenerRemote.OpenPanel(GameObject go){
 		string forPetName = "showPetDesc";
 		string forHeroName = "showHeroDesc";

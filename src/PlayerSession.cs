@@ -251,6 +251,11 @@ public class PlayerSession
         value = PlayerPrefs.GetInt(key, defaultValue);
     }
 
+    public void GetSessionStringValue(string key, string defaultValue, out string value)
+    {
+        value = PlayerPrefs.GetString(key, defaultValue);
+    }
+
     public void SetSessionStringValue(string key, string value)
     {
         PlayerPrefs.SetString(key, value);

@@ -1,6 +1,7 @@
 // Stand-in of UnityEngine.PlayerPrefs: kept in memory, written to PlayerPrefs.json in persistentDataPath by Save and on quit.
 using System.Collections.Generic;
 using System.IO;
+using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace UnityEngine
@@ -14,6 +15,7 @@ namespace UnityEngine
             public Dictionary<string, string> Strings { get; set; } = new Dictionary<string, string>();
         }
 
+        static readonly JsonSerializerOptions options = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
         static Store store;
 
         static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
@@ -51,6 +53,6 @@ namespace UnityEngine
 
         public static void DeleteAll() { store = new Store(); }
 
-        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S)); }
+        public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S, options)); }
     }
 }
