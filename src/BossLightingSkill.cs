@@ -48,11 +48,6 @@ public class BossLightingSkill : GameBaseSkill
     void CreateLighting()
     {
         ItemModel item = ConfigContext.GetInstance().GetItemById(GameAssetPool.BossLightingId);
-        if (item == null)
-        {
-            Debug.Log("boss lighting item is null");
-            return;
-        }
         float heroX = PlayerSession.getInstance().heroController.gameObject.transform.position.x;
         float laneX = 0;
         if (heroX < -0.8f)

@@ -53,8 +53,6 @@ namespace UnityEngine
                     Engine.Call(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return m_Enabled && gameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -62,8 +60,6 @@ namespace UnityEngine
         [NonSerialized] internal bool awoken, started;
         [NonSerialized] internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         [NonSerialized] internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
-
-        public static void print(object message) { Debug.Log(message); }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine, null); }
 

@@ -148,8 +148,6 @@ namespace UnityEngine
 
         public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 
-        public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
             return Engine.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray();

@@ -34,15 +34,11 @@ namespace UnityEngine
 
         public override int GetHashCode() { return RuntimeHelpers.GetHashCode(this); }
 
-        public int GetInstanceID() { return RuntimeHelpers.GetHashCode(this); }
-
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
         public static void Destroy(Object obj) { Engine.Destroy(obj, 0f); }
 
         public static void Destroy(Object obj, float t) { Engine.Destroy(obj, t); }
-
-        public static void DestroyImmediate(Object obj) { Engine.DestroyNow(obj); }
 
         public static void DestroyObject(Object obj) { Engine.Destroy(obj, 0f); }
 

@@ -37,21 +37,11 @@ namespace UnityEngine
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return S.Ints.TryGetValue(key, out int v) ? v : defaultValue; }
         public static void SetFloat(string key, float value) { S.Floats[key] = value; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return S.Floats.TryGetValue(key, out float v) ? v : defaultValue; }
         public static void SetString(string key, string value) { S.Strings[key] = value; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return S.Strings.TryGetValue(key, out string v) ? v : defaultValue; }
         public static bool HasKey(string key) { return S.Ints.ContainsKey(key) || S.Floats.ContainsKey(key) || S.Strings.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            S.Ints.Remove(key);
-            S.Floats.Remove(key);
-            S.Strings.Remove(key);
-        }
-
-        public static void DeleteAll() { store = new Store(); }
 
         public static void Save() { File.WriteAllText(FilePath, JsonSerializer.Serialize(S, options)); }
     }

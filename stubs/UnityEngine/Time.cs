@@ -8,7 +8,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
-        public static int frameCount { get { return Engine.FrameCount; } }
 
         internal static void Advance(float dt)
         {

@@ -94,11 +94,6 @@ namespace UnityEngine
 
         public bool IsChildOf(Transform p) { return this == p || (m_Parent != null && m_Parent.IsChildOf(p)); }
 
-        public void DetachChildren()
-        {
-            foreach (Transform c in children.ToArray()) c.parent = null;
-        }
-
         public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Vector3 TransformPoint(Vector3 p)
@@ -113,10 +108,6 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(m_LocalRotation) * (inParent - m_LocalPosition);
             return new Vector3(Div(v.x, m_LocalScale.x), Div(v.y, m_LocalScale.y), Div(v.z, m_LocalScale.z));
         }
-
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 

@@ -45,4 +45,24 @@ public class PluginTests : GameTest
         Assert.NotEqual(Vector3.zero, fly.transform.localPosition);
         Assert.True(fly.GetComponent<iTween>());
     }
+
+    [Fact]
+    public void AnSmsRechargeStaysUnpaidUnlessTheTestItselfMakesTheDeviceAnswerPaid()
+    {
+        Player.LoadFirstScene();
+        Wire<AlertController>("alerts", a => a.single = Wire<AlertComponent>("alert", prefab: true).gameObject);
+        Frames(1);
+        RechargeModel pack = ConfigContext.GetInstance().GetRechargeById(6001);
+        BuyAndRechargeUtil.Recharge(pack, true);
+        Frames(2);
+        Assert.Equal(0, PlayerSession.getInstance().GetItemModelById(pack.ItemId).getCount());
+        try
+        {
+            com.unity3d.player.UnityPlayerActivity.AnswerPaidForTest(true);
+            BuyAndRechargeUtil.Recharge(pack, true);
+            Frames(2);
+            Assert.Equal(pack.ItemNum, PlayerSession.getInstance().GetItemModelById(pack.ItemId).getCount());
+        }
+        finally { com.unity3d.player.UnityPlayerActivity.AnswerPaidForTest(false); }
+    }
 }
