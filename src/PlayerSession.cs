@@ -35,6 +35,8 @@ public class PlayerSession
         {
             JSONUtil.JsonToModifiedModel(playerInfo, PlayerPrefs.GetString(PlayerInfoKey));
         }
+        //宝箱抽奖按配置表的权重总和随机
+        playerInfo.TotalWeight = TotalWeight;
     }
 
     public PlayerInfo PlayerInfo
