@@ -1,0 +1,210 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using Object = UnityEngine.Object;
+
+public class RunTests : GameTest, IDisposable
+{
+    public RunTests() { NewRunSingletons(); }
+
+    public void Dispose() { NewRunSingletons(); }
+
+    /// <summary>As a new start of the game: the run's plain singletons (not scene objects) are made anew.</summary>
+    static void NewRunSingletons()
+    {
+        RiskLevelController._instance = null;
+        typeof(GameAssetPool).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    static T[] Children<T>(Component parent, int count) where T : Component
+    {
+        var result = new T[count];
+        for (int i = 0; i < count; i++)
+        {
+            var go = new GameObject(parent.name + i);
+            go.transform.parent = parent.transform;
+            result[i] = go.AddComponent<T>();
+        }
+        return result;
+    }
+
+    /// <summary>A popup of the scene: wired under its owner and hidden until shown.</summary>
+    static GameObject Popup<T>(Component owner, Action<T> set = null) where T : Component
+    {
+        GameObject go = Wire<T>(typeof(T).Name, p => { p.transform.parent = owner.transform; set?.Invoke(p); }).gameObject;
+        go.SetActive(false);
+        return go;
+    }
+
+    /// <summary>
+    /// From the menu the PlayGame scene's run objects, then frames until the hero runs. Each road tile the pool loads by
+    /// name is a prefab holding MapTile, its end point 40 ahead and its gate; they have no spawn points, so no road items.
+    /// </summary>
+    static HeroController StartRun()
+    {
+        Player.LoadFirstScene();
+        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
+        foreach (TileModel t in ConfigContext.GetInstance().GetTileListByDiffcultId(17001))
+            GameAssetPool.GetInstance().AddGameObject(t.getName(), Wire<MapTile>(t.getName(), m =>
+            {
+                m.endPointCenter = new GameObject("end").transform;
+                m.endPointCenter.parent = m.transform;
+                m.endPointCenter.localPosition = new Vector3(0, 0, 40);
+                var door = new GameObject("door");
+                door.transform.parent = m.transform;
+                door.AddComponent<TriggerDoorCenter>().mapTile = m;
+            }, prefab: true).gameObject);
+        Wire<LightMapInit>("LightMap");
+        Wire<ItemController>("Items", i => i.itemList = new List<ItemSpawn>());
+        Wire<GoldBoxController>("GoldBox");
+        Wire<RiskLevelDataController>("RiskLevelData", r => r.starAnimation = Array.ConvertAll(Children<Transform>(r, 3), s => s.gameObject));
+        Wire<PopViewGamePlayControl>("Pops", p =>
+        {
+            p.revive = Popup<NewRelivePanel>(p);
+            p.riskLevelGameObject = Popup<RiskLevelSuccessPanel>(p, r =>
+            {
+                r.star_Prize_Icon = Children<UISprite>(r, 3);
+                r.star_Prize_Num = Children<UILabel>(r, 3);
+                r.masks = Array.ConvertAll(Children<Transform>(r, 3), s => s.gameObject);
+                r.isGetIcon = Array.ConvertAll(Children<Transform>(r, 3), s => s.gameObject);
+            });
+        });
+        Wire<GamePlayPanelController>("GamePlayUI", c => c.gamePlayPrefab = Wire<GamePlayPanel>("GamePlayPanel", p =>
+        {
+            p.hpSprites = Children<UISprite>(p, 3);
+            p.flashStarAndWing = Wire<FlashStarAndWing>("flash");
+            p.flashStarAndWing.transform.parent = p.transform;
+        }, prefab: true).gameObject);
+        var camera = Wire<CameraController>("Main Camera", c =>
+        {
+            c.tag = "MainCamera";
+            c.levelCamera = c.gameObject.AddComponent<Camera>();
+            c.smoothScript = c.gameObject.AddComponent<SmoothFollow>();
+        });
+        camera.smoothScript.target = camera.cameraPoint.transform;
+        HeroController hero = Wire<HeroController>("Hero", h =>
+        {
+            h.tag = HeroController.HERO;
+            h.gameObject.AddComponent<CharacterController>();
+            h.gameObject.AddComponent<HeroMoveController>();
+            h.heroNode = new GameObject("HeroNode").transform;
+            h.heroNode.parent = h.transform;
+            h.heroNode.gameObject.AddComponent<Animator>();
+            h.heroInfo = h.heroNode.gameObject.AddComponent<HeroInfo>();
+        });
+        camera.smoothScript.hero = hero.transform;
+        Wire<MapController>("GamePlay", m =>
+        {
+            m.tileList = new List<MapTile>();
+            GamePlay play = m.gameObject.AddComponent<GamePlay>();
+            play.hero = hero.gameObject;
+            play.MainGameraGameObjecet = camera.transform;
+        });
+        for (int i = 0; i < 60 * 10 && !PlayerSession.getInstance().heroMoveController.isStartMove; i++) Frames(1);
+        Assert.True(PlayerSession.getInstance().heroMoveController.isStartMove);
+        return hero;
+    }
+
+    static GamePlayPanel Hud()
+    {
+        return GamePlayPanelController.getInstance().GetGameObject(GamePlayPanelController.GamePlayUIPanelEnum.GamePlayPanel).GetComponent<GamePlayPanel>();
+    }
+
+    [Fact]
+    public void TheRunningHeroFindsTilesLaidAheadAndEachGatePassedAddsItsTileToTheDistance()
+    {
+        PlayerSession.getInstance().SaveFirstPlayGame(); // a player who has played before: no guide tile
+        HeroController hero = StartRun();
+        Collider body = hero.GetComponent<CharacterController>();
+        for (int i = 0; i < 60 * 20 && hero.transform.position.z < 125f; i++)
+        {
+            Frames(1);
+            // No physics: the hero enters each gate it has reached.
+            foreach (TriggerDoorCenter door in Object.FindObjectsOfType(typeof(TriggerDoorCenter)))
+                if (door.transform.position.z < hero.transform.position.z) door.SendMessage("OnTriggerEnter", body);
+        }
+        Frames(5);
+        Assert.True(hero.transform.position.z >= 125f);
+        List<MapTile> tiles = PlayerSession.getInstance().mapController.tileList;
+        Assert.True(tiles[tiles.Count - 1].transform.position.z > hero.transform.position.z + 200f);
+        Assert.Equal(120, PlayerSession.getInstance().PlayDistance);
+        Assert.Equal("120", Hud().distanceLabel.text);
+    }
+
+    [Fact]
+    public void ASwipeToTheRightMovesTheRunningHeroIntoTheRightLane()
+    {
+        PlayerSession.getInstance().SaveFirstPlayGame();
+        HeroController hero = StartRun();
+        Input.SetTouches(new Touch { position = new Vector2(400, 300), phase = TouchPhase.Began });
+        Frames(1);
+        Input.SetTouches(new Touch { position = new Vector2(600, 300), phase = TouchPhase.Moved });
+        Frames(30);
+        Assert.Equal(HeroOnRoadPosition.Right, PlayerSession.getInstance().heroMoveController.getHeroOnRoadPosition());
+        Assert.Equal(1.65f, hero.transform.position.x, 3);
+    }
+
+    [Fact]
+    public void EachObstacleHitCostsAHeartAndTheLastOneEndsTheRunWithTheRevivePopup()
+    {
+        PlayerSession.getInstance().SaveFirstPlayGame();
+        HeroController hero = StartRun();
+        for (int hp = hero.nowHp; hp > 0; hp--)
+        {
+            var box = new GameObject("box").AddComponent<SingleObstructTrigger>();
+            new GameObject("model").transform.parent = box.transform;
+            box.SendMessage("OnTriggerEnter", hero.GetComponent<CharacterController>());
+            Assert.Equal(hp - 1, hero.nowHp);
+            Assert.Equal(hp - 1, Array.FindAll(Hud().hpSprites, s => s.gameObject.activeSelf).Length);
+        }
+        Assert.Equal(HeroLiveStatus.Dead, hero.heroLiveStatus);
+        Assert.Equal(GameStatusEnum.GameOver, GamePlay.main.gameStatus);
+        float z = hero.transform.position.z;
+        Frames(180);
+        Assert.Equal(z, hero.transform.position.z);
+        Assert.True(PopViewGamePlayControl.getInstance().revive.activeSelf);
+    }
+
+    [Fact]
+    public void RunningARiskLevelToThreeStarsSavesThemPaysThePrizesAndUnlocksTheNextLevel()
+    {
+        RiskLevelController.GetInstance().NowRiskLevelId = 21001;
+        StartRun();
+        int stars = PlayerSession.getInstance().GetItemModelById(3012).getCount();
+        GameObject result = PopViewGamePlayControl.getInstance().riskLevelGameObject;
+        for (int i = 0; i < 2000 && !result.activeSelf; i++) Frames(1, 0.1f);
+        Frames(1);
+        RiskLevelSuccessPanel panel = result.GetComponent<RiskLevelSuccessPanel>();
+        Assert.True(panel.successGameObject.activeSelf && !panel.failGameObjcet.activeSelf);
+        panel.nextLevelButton.SendMessage("OnClick");
+        Frames(30);
+        Assert.Equal(21002, RiskLevelController.GetInstance().nextRiskLevelId);
+        Assert.Equal("LoadScenePro", Application.loadedLevelName);
+
+        NewSession();
+        PlayerSession session = PlayerSession.getInstance();
+        Assert.Equal(3, session.GetRiskLevelModelById(21001).StarCount);
+        Assert.Equal(1, session.GetRiskLevelModelById(21001).IsFinish);
+        Assert.Equal(1, session.GetRiskLevelModelById(21002).IsUnlock);
+        Assert.Equal(stars + 300, session.GetItemModelById(3012).getCount());
+    }
+
+    [Fact]
+    public void ARiskLevelReplayedForFewerStarsKeepsTheBestCountAndPaysNoPrizeAgain()
+    {
+        PlayerSession.getInstance().SaveGetStarCount(21001, 3);
+        int stars = PlayerSession.getInstance().GetItemModelById(3012).getCount();
+        RiskLevelController level = RiskLevelController.GetInstance();
+        level.NowRiskLevelId = 21001;
+        level.InitRiskLevel();
+        level.SetValueCount(350);
+        Assert.Equal(1, level.getFinishStarCount());
+        level.SelletFinish();
+
+        NewSession();
+        Assert.Equal(3, PlayerSession.getInstance().GetRiskLevelModelById(21001).StarCount);
+        Assert.Equal(stars, PlayerSession.getInstance().GetItemModelById(3012).getCount());
+    }
+}
