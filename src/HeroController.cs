@@ -100,6 +100,7 @@ public class HeroController : MonoBehaviour
             RiskLevelDataController.GetInstance().InitUI();
             RiskLevelController.GetInstance().isStart = true;
         }
+        GamePlay.main.StartCountDown();
         GamePlay.main.PlayHeroRun();
     }
 

@@ -18,10 +18,12 @@ public abstract class GameTest
         NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:9/";
     }
 
-    /// <summary>As a new start of the game: the session is read again from the saved PlayerPrefs.</summary>
+    /// <summary>As a new start of the game: the session is read again from the saved PlayerPrefs; the plain singletons are made anew.</summary>
     protected static void NewSession()
     {
         typeof(PlayerSession).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        RiskLevelController._instance = null;
+        typeof(GameAssetPool).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     protected static void Frames(int count, float deltaTime = 1f / 60f)

@@ -7,15 +7,10 @@ using Object = UnityEngine.Object;
 
 public class RunTests : GameTest, IDisposable
 {
-    public RunTests() { NewRunSingletons(); }
-
-    public void Dispose() { NewRunSingletons(); }
-
-    /// <summary>As a new start of the game: the run's plain singletons (not scene objects) are made anew.</summary>
-    static void NewRunSingletons()
+    /// <summary>The run's score ticker is a timer thread: it is stopped with the run.</summary>
+    public void Dispose()
     {
-        RiskLevelController._instance = null;
-        typeof(GameAssetPool).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        if (GamePlay.main) GamePlay.main.GamePause(true);
     }
 
     static T[] Children<T>(Component parent, int count) where T : Component
@@ -113,7 +108,7 @@ public class RunTests : GameTest, IDisposable
     }
 
     [Fact]
-    public void TheRunningHeroFindsTilesLaidAheadAndEachGatePassedAddsItsTileToTheDistance()
+    public void TheRunningHeroFindsTilesLaidAheadAndEachGatePassedAddsItsTileToTheDistanceWhileTheScoreTicks()
     {
         PlayerSession.getInstance().SaveFirstPlayGame(); // a player who has played before: no guide tile
         HeroController hero = StartRun();
@@ -131,6 +126,8 @@ public class RunTests : GameTest, IDisposable
         Assert.True(tiles[tiles.Count - 1].transform.position.z > hero.transform.position.z + 200f);
         Assert.Equal(120, PlayerSession.getInstance().PlayDistance);
         Assert.Equal("120", Hud().distanceLabel.text);
+        System.Threading.Thread.Sleep(350);
+        Assert.True(PlayerSession.getInstance().GetPlayScore() > 0);
     }
 
     [Fact]
