@@ -141,7 +141,7 @@ public class ChangeClothesController : MonoBehaviour
 		if(selectedClothesId !=0)
 		{
 			HeroModel plocalhero = PlayerSession.getInstance().GetHeroModelById(PlayerSession.getInstance().selectHeroId);
-		    plocalhero.NowSelectClothesId = selectedClothesId;
+		    PlayerSession.getInstance().SaveNowHeroSelectClothesId(plocalhero.Id, selectedClothesId);
 			//保持当前默认选择图片到本地
 			EncryptedPlayerPrefs.SetString(plocalhero.Id.ToString(),JSONUtil.OneObjectToJsonData(plocalhero));
 			HeroSelect.getInstance().ChangeHeroClothes( selectedClothesId,null,PlayerSession.getInstance().CurrentHeroIndex );
