@@ -69,6 +69,7 @@ public class RunTests : GameTest, IDisposable
         Wire<GamePlayPanelController>("GamePlayUI", c => c.gamePlayPrefab = Wire<GamePlayPanel>("GamePlayPanel", p =>
         {
             p.hpSprites = Children<UISprite>(p, 3);
+            p.countDown = Popup<CountDown>(p).GetComponent<CountDown>();
             p.flashStarAndWing = Wire<FlashStarAndWing>("flash");
             p.flashStarAndWing.transform.parent = p.transform;
         }, prefab: true).gameObject);
