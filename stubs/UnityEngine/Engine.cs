@@ -132,11 +132,10 @@ namespace UnityEngine
 
         internal static void Call(Component target, string name) { Invoke(target, name, null); }
 
-        /// <summary>A message as SendMessage delivers it: a coroutine method runs as a coroutine. False when nothing receives it.</summary>
+        /// <summary>A message as SendMessage delivers it, disabled components too: a coroutine method runs as a coroutine. False when nothing receives it.</summary>
         internal static bool Send(Component target, string name, object value)
         {
             if (Find(target.GetType(), name) == null) return false;
-            if (target is Behaviour b && !b.enabled) return true;
             if (Invoke(target, name, value) is IEnumerator routine && target is MonoBehaviour mb) StartCoroutine(mb, routine, null);
             return true;
         }

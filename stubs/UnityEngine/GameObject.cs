@@ -109,8 +109,10 @@ namespace UnityEngine
 
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
 
+        /// <summary>As Unity's: an inactive object receives no message.</summary>
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
+            if (!activeInHierarchy) return;
             bool received = false;
             foreach (Component c in Live().ToArray())
                 received |= Engine.Send(c, methodName, value);
