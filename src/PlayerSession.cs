@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using MiniJSON;
 
@@ -485,43 +486,37 @@ public class PlayerSession
             heroDefaults = new Dictionary<int, int[]>();
             foreach (HeroModel hero in heroList)
             {
-                heroDefaults[hero.Id] = new int[] { hero.Id, hero.Level, hero.HP, hero.IsUnLock, 0, 0, 0, 0, 0 };
+                heroDefaults[hero.Id] = new int[] { hero.Level, hero.HP, hero.IsUnLock, 0, 0, 0, 0, 0 };
             }
         }
         heroLoaded = PlayerInfo.HeroInfoString;
         Dictionary<int, int[]> records = new Dictionary<int, int[]>(heroDefaults);
-        Model.ModelStub stub = new Model.ModelStub(heroLoaded);
-        if (stub.SingleElements != null)
+        foreach (KeyValuePair<int, int[]> saved in ReadRecords(heroLoaded))
         {
-            foreach (string[] values in stub.SingleElements)
-            {
-                int[] record = Array.ConvertAll(values, int.Parse);
-                records[record[0]] = record;
-            }
+            records[saved.Key] = saved.Value;
         }
         foreach (HeroModel hero in heroList)
         {
             int[] r = records[hero.Id];
-            hero.Level = r[1];
-            hero.HP = r[2];
-            hero.IsUnLock = r[3];
-            hero.SetSkillLvAndTimeByType(r[4], SkillPriceType.Menget);
-            hero.SetSkillLvAndTimeByType(r[5], SkillPriceType.Shield);
-            hero.SetSkillLvAndTimeByType(r[6], SkillPriceType.WuDiChongCi);
-            hero.SetSkillLvAndTimeByType(r[7], SkillPriceType.ScoreAddition);
-            hero.NowSelectClothesId = r[8];
+            hero.Level = r[0];
+            hero.HP = r[1];
+            hero.IsUnLock = r[2];
+            hero.SetSkillLvAndTimeByType(r[3], SkillPriceType.Menget);
+            hero.SetSkillLvAndTimeByType(r[4], SkillPriceType.Shield);
+            hero.SetSkillLvAndTimeByType(r[5], SkillPriceType.WuDiChongCi);
+            hero.SetSkillLvAndTimeByType(r[6], SkillPriceType.ScoreAddition);
+            hero.NowSelectClothesId = r[7];
         }
     }
 
     private void SaveHeroes()
     {
-        List<string> records = new List<string>();
+        Dictionary<int, int[]> records = new Dictionary<int, int[]>();
         foreach (HeroModel h in ConfigContext.GetInstance().GetHeroList())
         {
-            records.Add(h.Id + "," + h.Level + "," + h.HP + "," + h.IsUnLock + "," + h.MagentLv + "," + h.ShieldLv + ","
-                + h.PaperAirPlaneLv + "," + h.ScoreAdditionLv + "," + h.NowSelectClothesId);
+            records[h.Id] = new int[] { h.Level, h.HP, h.IsUnLock, h.MagentLv, h.ShieldLv, h.PaperAirPlaneLv, h.ScoreAdditionLv, h.NowSelectClothesId };
         }
-        PlayerInfo.HeroInfoString = heroLoaded = string.Join(";", records);
+        PlayerInfo.HeroInfoString = heroLoaded = WriteRecords(records);
         SaveSession();
     }
 
@@ -1363,17 +1358,13 @@ public class PlayerSession
                 model.setTotal(ConfigContext.GetInstance().GetCollectionModelById(id).getTotal());
                 collectionList.Add(model);
             }
-            Model.ModelStub stub = new Model.ModelStub(PlayerPrefs.GetString(CollectionKey));
-            if (stub.SingleElements != null)
+            foreach (KeyValuePair<int, int[]> r in ReadRecords(PlayerPrefs.GetString(CollectionKey)))
             {
-                foreach (string[] v in stub.SingleElements)
-                {
-                    CollectionModel model = collectionList.Find(m => m.Id == int.Parse(v[0]));
-                    model.IsFinish = int.Parse(v[1]);
-                    model.IsGetPrize = int.Parse(v[2]);
-                    model.IsStarted = int.Parse(v[3]);
-                    model.Progress = int.Parse(v[4]);
-                }
+                CollectionModel model = collectionList.Find(m => m.Id == r.Key);
+                model.IsFinish = r.Value[0];
+                model.IsGetPrize = r.Value[1];
+                model.IsStarted = r.Value[2];
+                model.Progress = r.Value[3];
             }
         }
         return collectionList;
@@ -1419,12 +1410,12 @@ public class PlayerSession
 
     private void SaveCollection()
     {
-        List<string> records = new List<string>();
+        Dictionary<int, int[]> records = new Dictionary<int, int[]>();
         foreach (CollectionModel m in GetCollectionList())
         {
-            records.Add(m.Id + "," + m.IsFinish + "," + m.IsGetPrize + "," + m.IsStarted + "," + m.Progress);
+            records[m.Id] = new int[] { m.IsFinish, m.IsGetPrize, m.IsStarted, m.Progress };
         }
-        PlayerPrefs.SetString(CollectionKey, string.Join(";", records));
+        PlayerPrefs.SetString(CollectionKey, WriteRecords(records));
         SaveSession();
     }
 
@@ -1468,14 +1459,11 @@ public class PlayerSession
     {
         if (greetingList == null)
         {
-            Model.ModelStub stub = new Model.ModelStub(PlayerPrefs.GetString(GreetingKey));
-            greetingList = NewGreetingList(stub.SingleElements == null ? 1 : int.Parse(stub.SingleElements[0][1]));
-            if (stub.SingleElements != null)
+            Dictionary<int, int[]> records = ReadRecords(PlayerPrefs.GetString(GreetingKey));
+            greetingList = NewGreetingList(records.Count == 0 ? 1 : records.Values.First()[0]);
+            foreach (KeyValuePair<int, int[]> r in records)
             {
-                foreach (string[] v in stub.SingleElements)
-                {
-                    GetGreetingModelById(int.Parse(v[0])).IsGetThis = int.Parse(v[2]);
-                }
+                GetGreetingModelById(r.Key).IsGetThis = r.Value[1];
             }
         }
         return greetingList;
@@ -1562,12 +1550,12 @@ public class PlayerSession
 
     private void SaveGreeting()
     {
-        List<string> records = new List<string>();
+        Dictionary<int, int[]> records = new Dictionary<int, int[]>();
         foreach (GreetingValueModel m in GetGreetingValueList())
         {
-            records.Add(m.Id + "," + m.Type + "," + m.IsGetThis);
+            records[m.Id] = new int[] { m.Type, m.IsGetThis };
         }
-        PlayerPrefs.SetString(GreetingKey, string.Join(";", records));
+        PlayerPrefs.SetString(GreetingKey, WriteRecords(records));
         SaveSession();
     }
 
