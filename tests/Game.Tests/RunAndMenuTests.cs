@@ -10,6 +10,7 @@ public class RunAndMenuTests : GameTest
         var hero = new GameObject("hero") { tag = HeroController.HERO }.AddComponent<BoxCollider>();
         var redBag = new GameObject("redbag").AddComponent<CollectionItem>();
         redBag.collectionItemType = CollectionItemType.RedBag;
+        redBag.showRate = 100; // its show roll (0 to 99) always keeps it on the road
         redBag.setMyActive(true);
 
         redBag.SendMessage("OnTriggerEnter", hero);
