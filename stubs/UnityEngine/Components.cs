@@ -245,8 +245,10 @@ namespace UnityEngine
 
         public void Call(string methodName, params object[] args)
         {
-            MethodInfo m = type.GetMethod(methodName, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static,
-                null, args.Select(a => a.GetType()).ToArray(), null);
+            // By name and argument count; a null argument fits a reference parameter.
+            MethodInfo m = type.GetMethods(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static).FirstOrDefault(x =>
+                x.Name == methodName && x.GetParameters().Length == args.Length && x.GetParameters().Select((p, i) =>
+                    args[i] == null ? !p.ParameterType.IsValueType : p.ParameterType.IsInstanceOfType(args[i])).All(fits => fits));
             if (m == null) throw new MissingMethodException(type.FullName, methodName);
             m.Invoke(target, args);
         }

@@ -1,6 +1,10 @@
 // Stand-in of the device's Java side (com.unity3d.player.UnityPlayer and its activity with the SDKs): calls are logged; SMS billing answers unpaid.
+// The SDK's data (notices, activities, custom parameters, gift codes) is read from SDKData.json beside the assembly.
+using System;
+using System.IO;
 using System.Text.Json;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace com.unity3d.player
 {
@@ -35,26 +39,58 @@ namespace com.unity3d.player
             Answer("DPIMethod", "320");
         }
 
-        public void InitSDK() { Log("InitSDK()"); }
+        static JsonDocument Data() { return JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "SDKData.json"))); }
+
+        /// <summary>The SDK's data, as its server hands it to the game at start.</summary>
+        public void InitSDK()
+        {
+            Log("InitSDK()");
+            using (JsonDocument data = Data()) Answer("SetSMSType", data.RootElement.GetProperty("sdk").GetRawText());
+        }
+
         public void MoreGame() { Log("MoreGame()"); }
         public void ExitGame() { Log("ExitGame()"); }
         public void OpenMusic() { Log("OpenMusic()"); }
         public void ShowActive() { Log("ShowActive()"); }
         public void Login360() { Log("Login360()"); }
         public void BaiDuPause() { Log("BaiDuPause()"); }
-        public void GetSDKGfit(string id, string cdkey) { Log("GetSDKGfit(" + id + ", " + cdkey + ")"); }
+        /// <summary>
+        /// An activity's gift with no code, or the gift of a code listed in the data, once per activity or code; a priced
+        /// activity is billed, so it pays only when a test asked for paid. Else nothing is sent.
+        /// </summary>
+        public void GetSDKGfit(string id, string cdkey)
+        {
+            Log("GetSDKGfit(" + id + ", " + cdkey + ")");
+            string reward = null;
+            using (JsonDocument data = Data())
+            {
+                if (cdkey != null && data.RootElement.GetProperty("giftCodes").TryGetProperty(cdkey.Trim(), out JsonElement code)) reward = code.GetString();
+                if (cdkey == null)
+                    foreach (JsonElement a in data.RootElement.GetProperty("sdk").GetProperty("jsonStr").GetProperty("e").EnumerateArray())
+                        if (a.GetProperty("a").ToString() == id && (a.GetProperty("d").GetInt32() != 2 || answerPaid)) reward = a.GetProperty("f").GetString();
+            }
+            string used = Path.Combine(Application.persistentDataPath, "SDKGifts.txt");
+            string key = cdkey == null ? "gift " + id : "code " + cdkey.Trim();
+            if (string.IsNullOrEmpty(reward) || File.Exists(used) && Array.IndexOf(File.ReadAllLines(used), key) >= 0)
+            {
+                Log("GetSDKGfit: no gift for " + key);
+                return;
+            }
+            File.AppendAllLines(used, new[] { key });
+            Answer("GetGiftCode", JsonSerializer.Serialize(new { giftCode = reward, giftId = int.Parse(id) }));
+        }
 
-        /// <summary>No WeChat here: the share answers that it failed.</summary>
+        /// <summary>A share takes no payment: it answers that it went through.</summary>
         public void WeiChatShare()
         {
             Log("WeiChatShare()");
-            Answer("ShareResult", "{\"result\":\"Fail\"}");
+            Answer("ShareResult", "{\"result\":\"Success\"}");
         }
 
         public void CaptureScreenWeiChatShare(string url)
         {
             Log("CaptureScreenWeiChatShare(" + url + ")");
-            Answer("ShareResult", "{\"result\":\"Fail\"}");
+            Answer("ShareResult", "{\"result\":\"Success\"}");
         }
 
         /// <summary>SMS billing: no payment is made, so the answer is the SDK's failure result unless a test asked for paid.</summary>
