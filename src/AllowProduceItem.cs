@@ -73,7 +73,7 @@ public partial class AllowProduceItem : AllowProduceItemRemote {
         getNowTimeInRealWorld(out _nowtime);
     }
     /// <summary>
-    /// 获取上次生产时间；没存过或读不出时从现在算起
+    /// 获取上次生产时间；没存过或读不出时从现在算起，并存下这个时间
     /// </summary>
     /// <param name="lastproducetime"></param>
     void getLastTimeInSessionData(out DateTime lastproducetime) {
@@ -81,6 +81,7 @@ public partial class AllowProduceItem : AllowProduceItemRemote {
         PlayerSession.getInstance().GetSessionStringValue(lastproducekey, string.Empty, out value);
         if(!DateTime.TryParseExact(value, _datetimeFormatString, null, System.Globalization.DateTimeStyles.None, out lastproducetime)) {
             lastproducetime = DateTime.Now;
+            PlayerSession.getInstance().SetSessionStringValue(lastproducekey, lastproducetime.ToString(_datetimeFormatString));
         }
     }
     /// <summary>

@@ -114,12 +114,13 @@ public class CunZhangJiNengPrizePanel : MonoBehaviour
 
     private void GetPrizeButtonHandler(GameObject go)
     {
-        // The text is captured before ConSumeProduction. The button is active only while
-        // prizeproduction is non-null.
+        // The text is captured and the prize given before ConSumeProduction. The button is active
+        // only while prizeproduction is non-null.
         prizeProductionDes = prizeproduction.ToString();
         Debug.Log("doGetPrize");
         StartCoroutine(changeAndFinallyReSetPrizeDesLabelMutex());
 
+        prizeproduction.RewardOwnself();
         pRemote.ConSumeProduction();
         pRemote.GetNextProduceTime(out nexttime);
     }

@@ -69,6 +69,8 @@ public class Gift : MonoBehaviour
                 int num = sModel.getPriceItemCount();
                 if (BuyAndRechargeUtil.Buy(itemId, num, null))
                 {
+                    foreach (System.Collections.Generic.KeyValuePair<int, int> item in sModel.getItemsDic())
+                        BuyAndRechargeUtil.SaveItem(item.Key, item.Value);
                     LoadingController.Instance.LogOut();
                 }
                 break;
@@ -87,16 +89,16 @@ public class Gift : MonoBehaviour
         Debug.Log("buy myy success....");
         GiftBagModel model = ConfigContext.GetInstance().GetGiftBagModelById(modelId);
 
-        // Goods is a ';'-separated list of ','-separated entries: kind 1 unlocks clothes by id,
-        // kind 2 saves an item with id and count, e.g. "1,5;2,7,3" unlocks clothes 5 and adds 3 of
-        // item 7. Any other kind is skipped.
+        // Goods is a ';'-separated list of ','-separated entries: kind 1 unlocks clothes by id (the
+        // pack is paid, so with no second charge), kind 2 saves an item with id and count, e.g.
+        // "1,5;2,7,3" unlocks clothes 5 and adds 3 of item 7. Any other kind is skipped.
         string[] arr = model.Goods.Split(new char[] { ';' });
         for (int i = 0; i < arr.Length; i++)
         {
             string[] goods = arr[i].Split(new char[] { ',' });
             if (int.Parse(goods[0]) == 1)
             {
-                BuyAndRechargeUtil.UnlockClothes(int.Parse(goods[1]), null, null);
+                BuyAndRechargeUtil.SaveUnlockHeroClothes(ConfigContext.GetInstance().GetClothesModelById(int.Parse(goods[1])));
             }
             if (int.Parse(goods[0]) == 2)
             {

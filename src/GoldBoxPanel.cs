@@ -191,9 +191,10 @@ public class GoldBoxPanel : MonoBehaviour
             } else {
                 Time.timeScale = 1f;
             }
-        } else if (openGoldBoxSence == OpenGoldBoxSence.Free && myCloseGoldBoxWheneFinish != null) {
-            this.myCloseGoldBoxWheneFinish();
-            myCloseGoldBoxWheneFinish = null;
+            if (myCloseGoldBoxWheneFinish != null) {
+                this.myCloseGoldBoxWheneFinish();
+                myCloseGoldBoxWheneFinish = null;
+            }
         }
         // Every finished draw counts one toward the luck draw achievement, whatever the mode.
         isNowOpenGoldBox = false;

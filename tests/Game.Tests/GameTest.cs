@@ -23,6 +23,7 @@ public abstract class GameTest
     {
         typeof(PlayerSession).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         RiskLevelController._instance = null;
+        typeof(AllowProduceItem).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         typeof(GameAssetPool).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 

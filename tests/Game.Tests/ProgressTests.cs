@@ -123,6 +123,13 @@ public class ProgressTests : GameTest
         Assert.False(box.goldBoxGameObject.activeSelf);
         Assert.False(box.isNowOpenGoldBox);
         Assert.Equal(1, session.GetAchieveModelById(10131).IsFinish);
+        GoldBoxPrizeList prizes = box.prizeListGameObjcet.GetComponent<GoldBoxPrizeList>();
+        Assert.Single(typeof(GoldBoxPrizeList).GetFields().Where(f => ((GameObject)f.GetValue(prizes)).activeSelf));
+
+        bool closed = false;
+        box.OutSideReadyOpenGoldBox(() => closed = true);
+        Frames(80);
+        Assert.True(closed);
     }
 
     [Fact]
