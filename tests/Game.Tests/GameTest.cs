@@ -18,13 +18,50 @@ public abstract class GameTest
         NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:9/";
     }
 
-    /// <summary>As a new start of the game: the session is read again from the saved PlayerPrefs; the plain singletons are made anew.</summary>
+    /// <summary>As a new start of the game: the session is read again from the saved PlayerPrefs; the plain singletons and the purchase callbacks are made anew.</summary>
     protected static void NewSession()
     {
         typeof(PlayerSession).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         RiskLevelController._instance = null;
         typeof(AllowProduceItem).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        BuyAndRechargeUtil.myDoClosePopFuc = null;
+        BuyAndRechargeUtil.myDoSMSSuccessOnceAgainPopFuc = null;
         typeof(GameAssetPool).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+    }
+
+    /// <summary>The start: the first scene, then frames through the logo and the login until the Menu level is loaded.</summary>
+    protected static void StartToMenu()
+    {
+        Player.LoadFirstScene();
+        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
+        Assert.Equal("Menu", Application.loadedLevelName);
+    }
+
+    /// <summary>A component a scene object holds on an object not shown yet.</summary>
+    protected static T Idle<T>() where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        return go.AddComponent<T>();
+    }
+
+    protected static T Child<T>(Component parent, string name) where T : Component
+    {
+        var go = new GameObject(name);
+        go.transform.parent = parent.transform;
+        return go.GetComponent<T>() ?? go.AddComponent<T>();
+    }
+
+    /// <summary>The menu's pops, as the Menu scene holds them; set fills the pops a test opens.</summary>
+    protected static PopViewCloseControl Pops(Action<PopViewCloseControl> set = null)
+    {
+        return Wire<PopViewCloseControl>("pops", p =>
+        {
+            p.goldBoxPanel = p.goldBoxPanelEveryDuty = Idle<GoldBoxPanel>();
+            p.settingButtonSelect = p.challengeButtonSelect = Idle<ButtonSelect>();
+            p.showHeroUnlockSuccess = Wire<ShowUnlockHeroSuccess>("unlocked").gameObject;
+            set?.Invoke(p);
+        });
     }
 
     protected static void Frames(int count, float deltaTime = 1f / 60f)

@@ -17,13 +17,6 @@ public class HeroTests : GameTest
         return Many<Transform>(count).Select(t => t.gameObject).ToArray();
     }
 
-    static T Idle<T>() where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        return go.AddComponent<T>();
-    }
-
     /// <summary>The first scene, the alerts and the heroes' models (each outfit's art carries HeroInfo and an Animator).</summary>
     static void FirstScene()
     {
@@ -41,12 +34,9 @@ public class HeroTests : GameTest
     {
         FirstScene();
         ChangeClothesController clothes = Wire<ChangeClothesController>("clothes", c => c.clothesList.AddRange(new[] { Wire<ClothesUI>("icon1").gameObject, Wire<ClothesUI>("icon2").gameObject }));
-        Wire<PopViewCloseControl>("pops", p =>
+        Pops(p =>
         {
-            p.goldBoxPanel = p.goldBoxPanelEveryDuty = Idle<GoldBoxPanel>();
-            p.settingButtonSelect = p.challengeButtonSelect = Idle<ButtonSelect>();
             p.rechargeTips = Wire<RechargeUI>("recharge").gameObject;
-            p.showHeroUnlockSuccess = Wire<ShowUnlockHeroSuccess>("unlocked").gameObject;
             p.clothes = clothes.gameObject;
         });
         PopViewCloseControl.GetInstance().CloseClothesPanel();

@@ -10,12 +10,6 @@ public class PrizeTests : GameTest
 
     static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
 
-    static void StartToMenu()
-    {
-        Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
-    }
-
     [Fact]
     public void TheShopItemCardGivesItsGoodsForItsGemsAndThePaidHeroCardUnlocksItsHeroWithNoSecondCharge()
     {

@@ -8,8 +8,7 @@ public class ProgressTests : GameTest
     // The Free gold box is the menu's: the game is started to the Menu level first, then given its gold.
     static GoldBoxPanel FreeGoldBox(int gold)
     {
-        Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
+        StartToMenu();
         PlayerSession session = PlayerSession.getInstance();
         session.SaveItemCount(3012, gold - session.GetItemModelById(3012).getCount());
         GoldBoxPanel box = Wire<GoldBoxPanel>("goldbox", p =>

@@ -39,8 +39,7 @@ public class RunTests : GameTest, IDisposable
     /// </summary>
     static HeroController StartRun()
     {
-        Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
+        StartToMenu();
         foreach (TileModel t in ConfigContext.GetInstance().GetTileListByDiffcultId(17001))
             GameAssetPool.GetInstance().AddGameObject(t.getName(), Wire<MapTile>(t.getName(), m =>
             {

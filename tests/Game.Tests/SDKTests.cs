@@ -9,26 +9,6 @@ public class SDKTests : GameTest
 
     static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
 
-    static void StartToMenu()
-    {
-        Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
-    }
-
-    static T Child<T>(Component parent, string name) where T : Component
-    {
-        var go = new GameObject(name);
-        go.transform.parent = parent.transform;
-        return go.GetComponent<T>() ?? go.AddComponent<T>();
-    }
-
-    static T Idle<T>() where T : Component
-    {
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        return go.AddComponent<T>();
-    }
-
     /// <summary>The menu's activity area: three icon places, the icon prefab and the activity pop.</summary>
     static SDKActivityPanel ActivityPanel()
     {
@@ -77,13 +57,7 @@ public class SDKTests : GameTest
     public void AShareOpensTheDailySharePrizeAGiftCodePaysOnceAndACustomParameterPaysOnceAfterItsOutfitIsUnlocked()
     {
         StartToMenu();
-        Wire<PopViewCloseControl>("pops", p =>
-        {
-            p.weiChatSharePop = Wire<WeiChatSharePrize>("share").gameObject;
-            p.showHeroUnlockSuccess = Wire<ShowUnlockHeroSuccess>("unlocked").gameObject;
-            p.goldBoxPanel = p.goldBoxPanelEveryDuty = Idle<GoldBoxPanel>();
-            p.settingButtonSelect = p.challengeButtonSelect = Idle<ButtonSelect>();
-        });
+        Pops(p => p.weiChatSharePop = Wire<WeiChatSharePrize>("share").gameObject);
         PopViewCloseControl.GetInstance().CloseAllPop();
         int shared = 0, stars = Count(Stars);
         AndroidSDKManager.GetInstance().WeiChatShare(() => shared++);

@@ -5,13 +5,6 @@ using Xunit;
 
 public class StartTests : GameTest
 {
-    static void StartToMenu()
-    {
-        Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
-        Assert.Equal("Menu", Application.loadedLevelName);
-    }
-
     [Fact]
     public void WithNoServerTheStartGoesFromTheLogoThroughTheOfflineLoginToTheMenuKeepingItsSingletons()
     {
