@@ -64,6 +64,8 @@ public class GamePlay : MonoBehaviour
 				if (PlayerSession.getInstance ().NowActivityId == 0) {
 						PlayerSession.getInstance ().AddTodayPlayGameTimes ();
 				}
+				// A one-run daily quest counts from the start of each run.
+				DailyQuestController.GetInstance ().RestOnceType ();
 		
 				PlayerSession.getInstance ().goldBoxController.HideGoldBoxGameObjcet ();
 		}

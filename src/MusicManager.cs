@@ -306,10 +306,12 @@ public class MusicManager : MonoBehaviour
 
     public void OnChangeVolume()
     {
+        bgSource.volume = PlayerSession.getInstance().GetMusicVolume();
     }
 
     public void OnChangeVoiceVolume()
     {
+        audioSource.volume = effectSource.volume = heroSource.volume = PlayerSession.getInstance().GetVoiceVolume();
     }
 
 	/// <summary>

@@ -115,7 +115,8 @@ public class PlayerSession
     public bool IsShowSetlementPop { get; set; }
     public bool IsStartGameClickPop { get; set; }
     public bool IsViewSuperMaketOnPausePop { get; set; }
-    public bool ShowStartGameSetting { get; set; }
+    // 游戏启动后的第一个主界面先弹开始界面
+    public bool ShowStartGameSetting { get; set; } = true;
     public bool IsFromGamePlayToMainMenu { get; set; }
     public bool IsVictory { get; set; }
     public bool IsGetWing { get; set; }
@@ -198,11 +199,12 @@ public class PlayerSession
     }
 
     /// <summary>
-    /// 离开本局：保存本局得到的星星，清掉之后用不到的本局数据；得分和星星留给结算界面，开新局时清零
+    /// 离开本局：保存本局得到的星星（也算进每日任务的星星收集），清掉之后用不到的本局数据；得分和星星留给结算界面，开新局时清零
     /// </summary>
     public void ResetSessionData()
     {
         SaveItemCount(GoldCoinItemId, unsavedGoldCoins);
+        DailyQuestController.GetInstance().DoDailyQuest(DailyQuestType.AccumulateType, DailyQuestType.AccumulateType_GoldCoin, unsavedGoldCoins);
         unsavedGoldCoins = 0;
         biaoXianFen = 0;
         PlayDistance = 0;
@@ -358,6 +360,16 @@ public class PlayerSession
     {
         PlayerPrefs.SetFloat(VoiceVolumeKey, volume);
         PlayerPrefs.Save();
+    }
+
+    public float GetMusicVolume()
+    {
+        return PlayerPrefs.GetFloat(MusicVolumeKey, 1f);
+    }
+
+    public float GetVoiceVolume()
+    {
+        return PlayerPrefs.GetFloat(VoiceVolumeKey, 1f);
     }
     #endregion
 
@@ -1535,7 +1547,7 @@ public class PlayerSession
     }
 
     /// <summary>
-    /// 领奖后换下一种邀请函（1→2→3→1），重新收集
+    /// 领奖后换下一种邀请函（1→2→3→1），重新收集，新的一套集齐了可以再领
     /// </summary>
     public void ResetGreetingData()
     {
@@ -1545,6 +1557,7 @@ public class PlayerSession
             type = 1;
         }
         greetingList = NewGreetingList(type);
+        playerInfo.IsGetGreetingPrize = 0;
         SaveGreeting();
     }
 

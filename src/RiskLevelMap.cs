@@ -70,11 +70,12 @@ public class RiskLevelMap : MonoBehaviour
             if (go != null)
             {
                 RiskLevelModel pModel = PlayerSession.getInstance().GetRiskLevelModelById(riskLevelList[i].Id);
-                // The first level is always unlocked on first view. pModel was read before the
-                // save, so this pass still treats it as locked.
+                // The first level is always unlocked on first view, and the model in hand says so
+                // from this pass on.
                 if (i == 0 && pModel.IsUnlock == 0)
                 {
                     PlayerSession.getInstance().SaveRiskLevelIsUnlockOrIsFinishById(pModel.Id, true);
+                    pModel.IsUnlock = 1;
                 }
                 // Unlocked but not finished marks the current level. The hero model is placed next
                 // to the last such node.

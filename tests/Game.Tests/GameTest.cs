@@ -64,6 +64,17 @@ public abstract class GameTest
         });
     }
 
+    /// <summary>The main menu panel, its buttons and the hero lock points of its eight heroes.</summary>
+    protected static MainMenuPanel MainMenu()
+    {
+        return Wire<MainMenuPanel>("menu", m =>
+        {
+            m.rankAndRedenvelopesButtonSelect = m.superMaketButtonSelect = m.challengeButtonSelect = m.settingButtonSelect = Idle<ButtonSelect>();
+            m.showHero_PetTips = Idle<HeroPetTipsPanel>();
+            for (int i = 0; i < 8; i++) m.heroLockPointList.Add(Child<Transform>(m, "lock" + i).gameObject);
+        });
+    }
+
     protected static void Frames(int count, float deltaTime = 1f / 60f)
     {
         for (int i = 0; i < count; i++) Engine.Frame(deltaTime);

@@ -42,12 +42,7 @@ public class HeroTests : GameTest
         PopViewCloseControl.GetInstance().CloseClothesPanel();
         PopViewCloseControl.GetInstance().CloseAllPop();
         Wire<ChangeClothesPanel>("heroPanel", p => p.levelStar.AddRange(Objects(5)));
-        Wire<MainMenuPanel>("menu", m =>
-        {
-            m.rankAndRedenvelopesButtonSelect = m.superMaketButtonSelect = m.challengeButtonSelect = m.settingButtonSelect = Idle<ButtonSelect>();
-            m.showHero_PetTips = Idle<HeroPetTipsPanel>();
-            m.heroLockPointList.AddRange(Objects(8));
-        });
+        MainMenu();
         HeroSelect heroes = Wire<HeroSelect>("heroes", h => h.parentList.AddRange(Objects(8)));
         Frames(60);
         return heroes;

@@ -62,10 +62,13 @@ public class ProgressTests : GameTest
         row = panel.panelParent.GetComponentInChildren<DailyQuestUI>();
         Assert.Equal("星星收集", row.dailyQuestName.text);
         Assert.False(row.prize_GameObjcet.activeSelf);
+        session.setGoldCoins(1200); // a run's stars, saved as the run is left
+        session.ResetSessionData();
+        Assert.Equal(2, quests.GetHaveFinishDailyQuestCount());
 
         NewSession();
         Assert.Equal(1, PlayerSession.getInstance().GetDailyQuest3List()[0].IsGetPrize);
-        Assert.Equal(300, PlayerSession.getInstance().GetItemModelById(3012).getCount());
+        Assert.Equal(1500, PlayerSession.getInstance().GetItemModelById(3012).getCount());
     }
 
     [Fact]

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,10 +25,17 @@ public class RunAndMenuTests : GameTest
     public void PanelControllerShowsTheMainMenuAndOpensOnePopupAtATime()
     {
         Player.LoadFirstScene();
+        // The menu's hero carousel has dressed the hero, whose model the map shows beside the current level.
+        PlayerSession.getInstance().SaveNowHeroSelectClothesId(HeroBasicId.XYY, 95001);
+        GameAssetPool.GetInstance().GetPrefab("XYY", "Prefabs/Hero/XYY").AddComponent<Animator>();
         PanelController panels = Wire<PanelController>("panels", p =>
         {
             p.mainMenuPrefab = Wire<MainMenuPanel>("MainMenu", prefab: true).gameObject;
-            p.challengePrefab = Wire<RiskLevelMap>("Challenge", prefab: true).gameObject;
+            p.challengePrefab = Wire<RiskLevelMap>("Challenge", m =>
+            {
+                m.riskLevelPositions = new[] { Child<Transform>(m, "level1"), Child<Transform>(m, "level2") };
+                m.riskLevelPrefab = Wire<RiskLevelUI>("level", u => u.button = Child<BoxCollider>(u, "button").transform, prefab: true).gameObject;
+            }, prefab: true).gameObject;
         });
         Frames(30);
         MainMenuPanel menu = panels.panelParent.GetComponentInChildren<MainMenuPanel>();
@@ -36,6 +44,9 @@ public class RunAndMenuTests : GameTest
         Assert.True(panels.DisplayPopup(PanelController.UIPanelEnum.ChallengePanel));
         Assert.False(panels.DisplayPopup(PanelController.UIPanelEnum.ChallengePanel));
         Frames(30);
-        Assert.Equal(Vector3.one, panels.panelParent.GetComponentInChildren<RiskLevelMap>().transform.localScale);
+        RiskLevelMap map = panels.panelParent.GetComponentInChildren<RiskLevelMap>();
+        Assert.Equal(Vector3.one, map.transform.localScale);
+        // A new player's first visit: level 1 is unlocked and can be tapped, level 2 not yet.
+        Assert.Equal(new[] { true, false }, map.riskLevelPositions.Select(t => t.GetComponentInChildren<RiskLevelUI>().button.GetComponent<BoxCollider>().enabled));
     }
 }

@@ -37,9 +37,10 @@ public class RunTests : GameTest, IDisposable
     /// From the menu the PlayGame scene's run objects, then frames until the hero runs. Each road tile the pool loads by
     /// name is a prefab holding MapTile, its end point 40 ahead and its gate; they have no spawn points, so no road items.
     /// </summary>
-    static HeroController StartRun()
+    static HeroController StartRun(Action atMenu = null)
     {
         StartToMenu();
+        atMenu?.Invoke();
         foreach (TileModel t in ConfigContext.GetInstance().GetTileListByDiffcultId(17001))
             GameAssetPool.GetInstance().AddGameObject(t.getName(), Wire<MapTile>(t.getName(), m =>
             {
@@ -111,7 +112,13 @@ public class RunTests : GameTest, IDisposable
     public void TheRunningHeroFindsTilesLaidAheadAndEachGatePassedAddsItsTileToTheDistanceWhileTheScoreTicks()
     {
         PlayerSession.getInstance().SaveFirstPlayGame(); // a player who has played before: no guide tile
-        HeroController hero = StartRun();
+        DailyQusetModel oneRun = new DailyQusetModel { Id = 3, Progress = 1040 }; // "一局内奔跑2000米", 1040 m into an earlier run
+        HeroController hero = StartRun(() =>
+        {
+            PlayerSession.getInstance().SaveDailyQuestToLocalData(new List<DailyQusetModel> { oneRun });
+            DailyQuestController.GetInstance().InitDailyQuestList();
+        });
+        Assert.Equal(0, oneRun.Progress);
         Collider body = hero.GetComponent<CharacterController>();
         for (int i = 0; i < 60 * 20 && hero.transform.position.z < 125f; i++)
         {
