@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,13 @@ public static class Player
         musicManager.effectSource = AudioSource("effectSource");
         musicManager.heroSource = AudioSource("heroSource");
         musicManager.audioClips = Array.ConvertAll(Enum.GetNames(typeof(BGMType)), n => (AudioClip)Resources.Load("Audio/" + n, typeof(AudioClip)));
+        // The one-shot sources: none yet, and the prefab each new one is made from.
+        musicManager.myAudioSourceGameObjectList = new List<GameObject>();
+        GameObject oneShot = new GameObject("AudioSourcePrefab");
+        oneShot.SetActive(false);
+        oneShot.AddComponent<AudioSource>();
+        oneShot.AddComponent<DestroyAudioSourceController>();
+        musicManager.AudioSourcePrefab = Engine.Prefab(oneShot);
         music.SetActive(true);
 
         GameObject ui = new GameObject("UI Root");

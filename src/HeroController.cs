@@ -349,7 +349,7 @@ public class HeroController : MonoBehaviour
     }
 
     /// <summary>
-    /// 进入 boss 大战：一阶段过后路上出现发射器，吃到进入二阶段
+    /// 进入 boss 大战：boss 开始扔东西，一阶段过后路上出现发射器，吃到进入二阶段
     /// </summary>
     public void TriggerBoss(Vector3 position)
     {
@@ -361,6 +361,7 @@ public class HeroController : MonoBehaviour
         isNowBossLevel2 = false;
         PlayerSession.getInstance().BossHp = bossFullHp;
         GamePlayPanelController.getInstance().ShowBossHpOrNot(true);
+        ReleaseSkill(GameAssetPool.BossThrowItemId);
         Invoke("ShowFaSheQi", bossLevelOneTime);
     }
 

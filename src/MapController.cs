@@ -531,8 +531,9 @@ public class MapController : MonoBehaviour
                         }else{
                             _bossId = tileSpeedModel.getBossId();
                         }
-                        // The boss decision is made only while bossWar is Default, so one decision
-                        // holds until ChangeBossWarType resets it.
+                        // The boss decision is made only while bossWar is Default: once a chain, as a
+                        // chain that ends without a boss sets it back below, and a fight holds it until
+                        // ChangeBossWarType resets it.
                         if (bossWar == BossWarEnum.Default) {
                             bossWar = _bossId == 0 ? BossWarEnum.NoBossWar : BossWarEnum.BossWar;
                             if (_bossId != 0) {
@@ -554,6 +555,8 @@ public class MapController : MonoBehaviour
                                 newTile.setBossWar(BossWarEnum.NoBossWar);
                                 newTile.setIsCreateItem(BossWarEnum.CreateItems);
                             }
+                        } else if (nextId == 0) {
+                            bossWar = BossWarEnum.Default;
                         }
                         // A pending scene change is latched; it is marked on the tile that ends
                         // the current chain.

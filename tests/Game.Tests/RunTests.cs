@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -53,6 +54,7 @@ public class RunTests : GameTest, IDisposable
             }, prefab: true).gameObject);
         Wire<LightMapInit>("LightMap");
         Wire<ItemController>("Items", i => i.itemList = new List<ItemSpawn>());
+        Wire<SkillController>("Skills");
         Wire<GoldBoxController>("GoldBox");
         Wire<RiskLevelDataController>("RiskLevelData", r => r.starAnimation = Array.ConvertAll(Children<Transform>(r, 3), s => s.gameObject));
         Wire<PopViewGamePlayControl>("Pops", p =>
@@ -120,6 +122,18 @@ public class RunTests : GameTest, IDisposable
         });
         Assert.Equal(0, oneRun.Progress);
         Collider body = hero.GetComponent<CharacterController>();
+        HeroMoveController move = PlayerSession.getInstance().heroMoveController;
+        float speed = move.getMoveSpeed();
+        hero.ReleaseSkill(GameAssetPool.ColckWorkSkillId);
+        Frames(1);
+        Assert.Equal(speed / 2, move.getMoveSpeed());
+        // A gold coin of a coin group, touched: its score is counted and it leaves the road.
+        Wire<TiaoZi>("TiaoZi");
+        GoldCoinRoot coin = Wire<GoldCoinRoot>("coin", c => c.tiaoZiType = TiaoZiType.jinBi);
+        coin.SendMessage("OnTriggerEnter", body);
+        float score = PlayerSession.getInstance().GetBiaoXianFen();
+        Assert.True(score >= 50);
+        Assert.False(coin.gameObject.activeSelf);
         for (int i = 0; i < 60 * 20 && hero.transform.position.z < 125f; i++)
         {
             Frames(1);
@@ -135,6 +149,15 @@ public class RunTests : GameTest, IDisposable
         Assert.Equal("120", Hud().distanceLabel.text);
         System.Threading.Thread.Sleep(350);
         Assert.True(PlayerSession.getInstance().GetPlayScore() > 0);
+
+        // Double stars, then the settlement: the coin's stars, doubled, with the double mark.
+        hero.ReleaseSkill(GameAssetPool.DoubleGoldCoinSkillId);
+        Frames(1);
+        int stars = PlayerSession.getInstance().GetItemModelById(3012).getCount();
+        float addition = ConfigContext.GetInstance().GetHeroLvByLv(PlayerSession.getInstance().GetHeroModelById(PlayerSession.getInstance().selectHeroId).Level).GoldCoinAddition;
+        N115_Settlement settlement = Wire<N115_Settlement>("Settlement");
+        Assert.Equal(stars + 2 * Convert.ToInt32(score * (1 + addition) * 0.075f), PlayerSession.getInstance().GetItemModelById(3012).getCount());
+        Assert.True(settlement.doubleStarIcon.activeSelf);
     }
 
     [Fact]
@@ -155,11 +178,24 @@ public class RunTests : GameTest, IDisposable
     {
         PlayerSession.getInstance().SaveFirstPlayGame();
         HeroController hero = StartRun();
-        for (int hp = hero.nowHp; hp > 0; hp--)
+        // The wolf chasing the hero calls out at a stumble; it is sent away after the first.
+        HTLController wolf = Wire<HTLController>("HTL", h => { h.gameObject.AddComponent<Animator>(); h.gameObject.AddComponent<CharacterController>(); });
+        Frames(1);
+        void Hit()
         {
             var box = new GameObject("box").AddComponent<SingleObstructTrigger>();
             new GameObject("model").transform.parent = box.transform;
             box.SendMessage("OnTriggerEnter", hero.GetComponent<CharacterController>());
+        }
+        Hit();
+        Assert.True(MusicManager.GetInstance().myAudioSourceGameObjectList.Single().activeSelf);
+        Object.Destroy(wolf.gameObject);
+        Frames(1);
+        hero.ReleaseSkill(GameAssetPool.CakeSkillId);
+        Assert.Equal(hero.fullHp, hero.nowHp);
+        for (int hp = hero.nowHp; hp > 0; hp--)
+        {
+            Hit();
             Assert.Equal(hp - 1, hero.nowHp);
             Assert.Equal(hp - 1, Array.FindAll(Hud().hpSprites, s => s.gameObject.activeSelf).Length);
         }
@@ -169,6 +205,23 @@ public class RunTests : GameTest, IDisposable
         Frames(180);
         Assert.Equal(z, hero.transform.position.z);
         Assert.True(PopViewGamePlayControl.getInstance().revive.activeSelf);
+    }
+
+    [Fact]
+    public void InAnEndlessRunTheBossComesOnTheLastTileOfAChainOnceASpeedRowsOddsSaySo()
+    {
+        PlayerSession.getInstance().SaveFirstPlayGame();
+        StartRun();
+        MapController map = PlayerSession.getInstance().mapController;
+        TileSpeedModel row = ConfigContext.GetInstance().GetTileSpeedByTilesCount(map.easyTileCount);
+        row.setRateId(10); // certain, from the first chain that starts on this row
+        try
+        {
+            for (int i = 0; i < 200 && map.tileList[map.tileList.Count - 1].getBossWar() != BossWarEnum.BossWar; i++) map.UpdateNewTile();
+        }
+        finally { row.setRateId(3); }
+        Assert.Equal(BossWarEnum.BossWar, map.tileList[map.tileList.Count - 1].getBossWar());
+        Assert.True(map.GetTileCount() > map.easyTileCount);
     }
 
     [Fact]
