@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// 活动控制器：活动局开始时记下活动类型和次数，结束时停下游戏弹出胜利或失败
 /// </summary>
@@ -18,7 +20,7 @@ public class ActivityController
     }
 
     /// <summary>
-    /// 活动局的地图建好时调用，这一局算玩了一次
+    /// 活动局的地图建好时调用，这一局算玩了一次，成语收集换上这一局要吃的字
     /// </summary>
     public void Start()
     {
@@ -26,10 +28,11 @@ public class ActivityController
         type = session.GetActivityModelById(session.NowActivityId).getType();
         session.IsFinishActivity = false;
         session.AddActivityPlayTimes(session.NowActivityId);
+        session.ResetChengYuData();
     }
 
     /// <summary>
-    /// 成语收集没集齐算失败，其余都是胜利
+    /// 成语收集没集齐算失败，其余都是胜利，胜利发活动的奖励
     /// </summary>
     public void EndActivity()
     {
@@ -41,6 +44,11 @@ public class ActivityController
         }
         else
         {
+            string prize = PlayerSession.getInstance().GetActivityModelById(PlayerSession.getInstance().NowActivityId).getPrize();
+            foreach (KeyValuePair<int, int> item in MySpliteStringUtil.SpliteStringToDic_Int_Int(prize, ';', ','))
+            {
+                BuyAndRechargeUtil.SaveItem(item.Key, item.Value);
+            }
             PopViewGamePlayControl.getInstance().ShowVictoryPop();
         }
     }

@@ -199,12 +199,13 @@ public class PlayerSession
     }
 
     /// <summary>
-    /// 离开本局：保存本局得到的星星（也算进每日任务的星星收集），清掉之后用不到的本局数据；得分和星星留给结算界面，开新局时清零
+    /// 离开本局：保存本局得到的星星（活动局吃到的也算，也算进每日任务的星星收集），清掉之后用不到的本局数据；得分和星星留给结算界面，开新局时清零
     /// </summary>
     public void ResetSessionData()
     {
-        SaveItemCount(GoldCoinItemId, unsavedGoldCoins);
-        DailyQuestController.GetInstance().DoDailyQuest(DailyQuestType.AccumulateType, DailyQuestType.AccumulateType_GoldCoin, unsavedGoldCoins);
+        int stars = unsavedGoldCoins + PlayActivityGoldCoins;
+        SaveItemCount(GoldCoinItemId, stars);
+        DailyQuestController.GetInstance().DoDailyQuest(DailyQuestType.AccumulateType, DailyQuestType.AccumulateType_GoldCoin, stars);
         unsavedGoldCoins = 0;
         biaoXianFen = 0;
         PlayDistance = 0;
@@ -1570,6 +1571,22 @@ public class PlayerSession
         }
         PlayerPrefs.SetString(GreetingKey, WriteRecords(records));
         SaveSession();
+    }
+
+    /// <summary>
+    /// 成语活动开局：本局要吃的字是配置里随机一种邀请函的字，每第 7 个字按它们的顺序出现
+    /// </summary>
+    public void ResetChengYuData()
+    {
+        int typeCount = 0;
+        while (ConfigContext.GetInstance().GetGreetingTypeModelByType(typeCount + 1) != null)
+        {
+            typeCount++;
+        }
+        GreetingValueModelForActivity = NewGreetingList(UnityEngine.Random.Range(1, typeCount + 1));
+        ChengYuValueList = GreetingValueModelForActivity.ConvertAll(m => m.GreetingValue);
+        ChengYuOrder = 0;
+        ChengYuItemOrder = 0;
     }
 
     //成语活动：本局的字都吃到了

@@ -60,6 +60,7 @@ public class RunTests : GameTest, IDisposable
         Wire<PopViewGamePlayControl>("Pops", p =>
         {
             p.revive = Popup<NewRelivePanel>(p);
+            p.failure = Popup<ActivityFalurePanel>(p);
             p.riskLevelGameObject = Popup<RiskLevelSuccessPanel>(p, r =>
             {
                 r.star_Prize_Icon = Children<UISprite>(r, 3);
@@ -222,6 +223,70 @@ public class RunTests : GameTest, IDisposable
         finally { row.setRateId(3); }
         Assert.Equal(BossWarEnum.BossWar, map.tileList[map.tileList.Count - 1].getBossWar());
         Assert.True(map.GetTileCount() > map.easyTileCount);
+    }
+
+    /// <summary>From the menu's challenges pop: the activity card shows its plays left and its start loads the run.</summary>
+    static void Challenge(int playsLeft)
+    {
+        ActivityPopupPanel pop = Wire<ActivityPopupPanel>("activities", p =>
+        {
+            p.activityParent = Child<UIGrid>(p, "grid").transform;
+            p.activityPrefab = Wire<Activity>("card", prefab: true).gameObject;
+        });
+        Frames(3);
+        Activity card = pop.activityParent.GetComponentInChildren<Activity>();
+        Assert.Equal(playsLeft.ToString(), card.leftPlayTimesLabel.text);
+        card.startActivity.SendMessage("OnClick");
+        for (int i = 0; i < 60 && Application.loadedLevelName != "LoadScenePro"; i++) Frames(1);
+    }
+
+    [Fact]
+    public void AChallengeRunPutsItsWordsOnTheRoadAndWhenAllAreEatenItsEndPaysThePrizeAndStarsWhileDyingPaysOnlyTheStars()
+    {
+        PlayerSession session = PlayerSession.getInstance();
+        session.SaveFirstPlayGame();
+        session.SaveNowHeroSelectClothesId(HeroBasicId.XYY, 95001); // as the menu's hero carousel dresses the hero
+        int Stars() => PlayerSession.getInstance().GetItemModelById(3012).getCount();
+        HeroController hero = StartRun(() => Challenge(3));
+        PopViewGamePlayControl pops = PopViewGamePlayControl.getInstance();
+        pops.victory.SetActive(false);
+        Collider body = hero.GetComponent<CharacterController>();
+        Wire<TiaoZi>("TiaoZi");
+        Wire<GoldCoinRoot>("coin", c => c.tiaoZiType = TiaoZiType.jinBi).SendMessage("OnTriggerEnter", body); // 50 stars
+        CollectionWordsOnGameplay shown = Wire<CollectionWordsOnGameplay>("words", w => w.wordLabels.AddRange(Children<UILabel>(w, 7)));
+        int words = session.ChengYuValueList.Count;
+        for (int i = 0; i < words; i++)
+        {
+            GreetingItem word = Wire<GreetingItem>("word");
+            word.setMyActive(true);
+            Assert.True(word.gameObject.activeSelf);
+            word.SendMessage("OnTriggerEnter", body);
+        }
+        Assert.True(words >= 4 && session.GetChengYuCollectionStatue());
+        Assert.Equal(words, shown.wordLabels.Count(l => l.text != ""));
+
+        int stars = Stars(), gems = PlayerSession.getInstance().GetItemModelById(3011).getCount();
+        Wire<SingleObstructTrigger>("end", e => e.obstructType = ObstructType.ZhongDian).SendMessage("OnTriggerEnter", body);
+        Frames(60 * 6);
+        Assert.True(pops.victory.activeSelf);
+        Assert.Equal((stars + 500, gems + 5), (Stars(), PlayerSession.getInstance().GetItemModelById(3011).getCount()));
+        pops.victoryCloseButton.SendMessage("OnClick");
+        Frames(30);
+        Assert.Equal(stars + 550, Stars());
+
+        Engine.Reset();
+        NewSession();
+        hero = StartRun(() => Challenge(2));
+        Wire<TiaoZi>("TiaoZi");
+        Wire<GoldCoinRoot>("coin", c => c.tiaoZiType = TiaoZiType.jinBi).SendMessage("OnTriggerEnter", hero.GetComponent<CharacterController>());
+        hero.OnHeroMustWithHurt(hero.nowHp);
+        Frames(180);
+        GameObject failure = PopViewGamePlayControl.getInstance().failure;
+        Assert.True(failure.activeSelf);
+        failure.GetComponent<ActivityFalurePanel>().homeButton.SendMessage("OnClick");
+        Frames(30);
+        Assert.Equal(stars + 600, Stars());
+        Assert.Equal(2, PlayerSession.getInstance().GetActivityModelById(1212).PlayTimes);
     }
 
     [Fact]
