@@ -255,7 +255,8 @@ public class RunTests : GameTest, IDisposable
         Wire<GoldCoinRoot>("coin", c => c.tiaoZiType = TiaoZiType.jinBi).SendMessage("OnTriggerEnter", body); // 50 stars
         CollectionWordsOnGameplay shown = Wire<CollectionWordsOnGameplay>("words", w => w.wordLabels.AddRange(Children<UILabel>(w, 7)));
         int words = session.ChengYuValueList.Count;
-        for (int i = 0; i < words; i++)
+        // A spawn shows an uneaten word, but each 7th the set's next word in order, eaten or not.
+        for (int i = 0; i < 30 && !session.GetChengYuCollectionStatue(); i++)
         {
             GreetingItem word = Wire<GreetingItem>("word");
             word.setMyActive(true);
