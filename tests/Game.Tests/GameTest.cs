@@ -33,7 +33,12 @@ public abstract class GameTest
     protected static void StartToMenu()
     {
         Player.LoadFirstScene();
-        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++) Engine.Frame(1f / 60f);
+        for (int i = 0; i < 60 * 30 && Application.loadedLevelName != "Menu"; i++)
+        {
+            Engine.Frame(1f / 60f);
+            // A request to the game server takes real time, which the frames do not.
+            if (LoadingController.Instance.loginProxy != null && LoadingController.Instance.loginProxy.GetIsBusy()) System.Threading.Thread.Sleep(1);
+        }
         Assert.Equal("Menu", Application.loadedLevelName);
     }
 

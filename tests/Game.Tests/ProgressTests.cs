@@ -126,7 +126,7 @@ public class ProgressTests : GameTest
         Assert.False(box.isNowOpenGoldBox);
         Assert.Equal(1, session.GetAchieveModelById(10131).IsFinish);
         GoldBoxPrizeList prizes = box.prizeListGameObjcet.GetComponent<GoldBoxPrizeList>();
-        Assert.Single(typeof(GoldBoxPrizeList).GetFields().Where(f => ((GameObject)f.GetValue(prizes)).activeSelf));
+        Assert.Single(typeof(GoldBoxPrizeList).GetFields(), f => ((GameObject)f.GetValue(prizes)).activeSelf);
 
         bool closed = false;
         box.OutSideReadyOpenGoldBox(() => closed = true);

@@ -8,10 +8,10 @@ using Object = UnityEngine.Object;
 
 public class RunTests : GameTest, IDisposable
 {
-    /// <summary>The run's score ticker is a timer thread: it is stopped with the run.</summary>
+    /// <summary>The run's score ticker is a timer thread: it is stopped with the test, even when the run's objects are gone.</summary>
     public void Dispose()
     {
-        if (GamePlay.main) GamePlay.main.GamePause(true);
+        if ((object)GamePlay.main != null) ((System.Timers.Timer)typeof(GamePlay).GetField("gameTime", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(GamePlay.main)).Stop();
     }
 
     static T[] Children<T>(Component parent, int count) where T : Component
