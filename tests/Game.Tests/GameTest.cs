@@ -42,6 +42,9 @@ public abstract class GameTest
         Assert.Equal("Menu", Application.loadedLevelName);
     }
 
+    /// <summary>How many of the item the player holds.</summary>
+    protected static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
+
     /// <summary>A component a scene object holds on an object not shown yet.</summary>
     protected static T Idle<T>() where T : Component
     {

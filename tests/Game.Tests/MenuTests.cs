@@ -7,8 +7,6 @@ public class MenuTests : GameTest
 {
     const int Gems = 3011, Stars = 3012;
 
-    static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
-
     [Fact]
     public void EachFullyCollectedGreetingSetPaysItsPrizeOnceAndTheNextSetCanBeCollectedAndPaidToo()
     {

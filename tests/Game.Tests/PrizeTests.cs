@@ -8,8 +8,6 @@ public class PrizeTests : GameTest
 {
     const int Gems = 3011, Stars = 3012, MYY = 1002, MYYClothes = 95003;
 
-    static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
-
     [Fact]
     public void TheShopItemCardGivesItsGoodsForItsGemsAndThePaidHeroCardUnlocksItsHeroWithNoSecondCharge()
     {

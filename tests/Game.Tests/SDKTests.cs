@@ -7,8 +7,6 @@ public class SDKTests : GameTest
 {
     const int Gems = 3011, Stars = 3012;
 
-    static int Count(int itemId) { return PlayerSession.getInstance().GetItemModelById(itemId).getCount(); }
-
     /// <summary>The menu's activity area: three icon places, the icon prefab and the activity pop.</summary>
     static SDKActivityPanel ActivityPanel()
     {
