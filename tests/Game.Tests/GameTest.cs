@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -11,11 +13,27 @@ public abstract class GameTest
 {
     protected GameTest()
     {
-        string data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", data);
+        NewDataFolder();
         Engine.Reset();
         NewSession();
         NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:9/";
+    }
+
+    /// <summary>An empty save folder of its own, as a new device has; the engine reads it at its next reset.</summary>
+    protected static void NewDataFolder()
+    {
+        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+    }
+
+    /// <summary>The game server stand-in on a free port of this machine, with the game pointed at it.</summary>
+    protected static GameServer StartServer()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:" + port + "/";
+        return new GameServer(port);
     }
 
     /// <summary>As a new start of the game: the session is read again from the saved PlayerPrefs; the plain singletons and the purchase callbacks are made anew.</summary>

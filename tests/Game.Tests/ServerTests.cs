@@ -1,8 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -12,15 +9,8 @@ public class ServerTests : GameTest, IDisposable
 {
     readonly GameServer server;
 
-    public ServerTests()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        server = new GameServer(port);
-        NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:" + port + "/";
-    }
+    // Set after the base constructor, which points the game at no server.
+    public ServerTests() { server = StartServer(); }
 
     public void Dispose()
     {
@@ -37,7 +27,7 @@ public class ServerTests : GameTest, IDisposable
     static void NewDevice(string id)
     {
         DeviceId(id);
-        Environment.SetEnvironmentVariable("GAME_DATA_PATH", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+        NewDataFolder();
         Engine.Reset();
         NewSession();
         StartToMenu();

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -18,12 +16,7 @@ public class StartTests : GameTest
     [Fact]
     public void ASaveUploadedByLogoutComesBackFromTheServerOnTheNextDevicesFirstStart()
     {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        var server = new GameServer(port);
-        NetworkUtil.HTTP_SERVER_URL = "http://127.0.0.1:" + port + "/";
+        GameServer server = StartServer();
         try
         {
             StartToMenu();
@@ -31,7 +24,7 @@ public class StartTests : GameTest
             LoadingController.Instance.LogOut();
             Frames(120);
 
-            System.Environment.SetEnvironmentVariable("GAME_DATA_PATH", System.IO.Path.Combine(System.IO.Path.GetTempPath(), "game-tests", System.Guid.NewGuid().ToString("N")));
+            NewDataFolder();
             Engine.Reset();
             NewSession();
             Assert.Equal(0, PlayerSession.getInstance().GetItemModelById(3011).getCount());

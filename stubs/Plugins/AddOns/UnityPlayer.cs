@@ -64,8 +64,11 @@ namespace com.unity3d.player
             string reward = null;
             using (JsonDocument data = Data())
             {
-                if (cdkey != null && data.RootElement.GetProperty("giftCodes").TryGetProperty(cdkey.Trim(), out JsonElement code)) reward = code.GetString();
-                if (cdkey == null)
+                if (cdkey != null)
+                {
+                    if (data.RootElement.GetProperty("giftCodes").TryGetProperty(cdkey.Trim(), out JsonElement code)) reward = code.GetString();
+                }
+                else
                     foreach (JsonElement a in data.RootElement.GetProperty("sdk").GetProperty("jsonStr").GetProperty("e").EnumerateArray())
                         if (a.GetProperty("a").ToString() == id && (a.GetProperty("d").GetInt32() != 2 || answerPaid)) reward = a.GetProperty("f").GetString();
             }
