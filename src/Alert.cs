@@ -36,6 +36,7 @@ class Alert
 		if (AlertController.Instance == null)
 		{
 			Debug.LogError("AlertController is not find!!!");
+			return;
 		}
 		AlertController.Instance.ShowAlert(alert);
 	}
@@ -47,6 +48,7 @@ class Alert
 		if (AlertController.Instance == null)
 		{
 			Debug.LogError("AlertController is not find!!!");
+			return;
 		}
 		AlertController.Instance.ShowAlert(alert, waitTime);
 	}
@@ -58,6 +60,7 @@ class Alert
 		if (AlertController.Instance == null)
 		{
 			Debug.LogError("AlertController is not find!!!");
+			return;
 		}
 		AlertController.Instance.ShowAlert(alert, waitTime, type);
 	}
