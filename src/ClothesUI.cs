@@ -27,6 +27,11 @@ public class ClothesUI : MonoBehaviour
 	public GameObject button;
 	public ClothesModel cModel;
 	public ClothesModel pModel;
+
+	void OnDisable()
+	{
+		UIEventListener.Get(button).onClick -= ButtonHandler;
+	}
 	
 	void OnEnable()
 	{
