@@ -115,12 +115,13 @@ public class CollectionUI : MonoBehaviour {
 
 	//设置图标及数量
 	private void setPrizeStatue(){		
-		// Runs after the state branches and re-shows the prize icons and hides the claimed marker
-		// even for claimed rows.
+		// Runs after the state branches; shows the prize icons only for unclaimed rows and the
+		// claimed marker only for claimed rows.
+		bool claimed=PlayerSession.getInstance().GetCollectionModelById(id).IsGetPrize==1;
 		if(prize_GameObjcet!=null){
-			prize_GameObjcet.SetActive(true);
+			prize_GameObjcet.SetActive(!claimed);
 		}
-		prize_HaveGetObjcet.SetActive(false);
+		prize_HaveGetObjcet.SetActive(claimed);
 		int i=0;
 		// Prize slots fill in dictionary order, so config must hold no more prizes than there are
 		// prize_Icon and prize_Count slots.
