@@ -55,10 +55,9 @@ public class CombinObstructTrigger : MonoBehaviour
         this.gameObject.GetComponent<BoxCollider>().center = new Vector3(0, 0, 0);
         for (int i = 0; i < goList.Count; i++)
         {
-            // Parents go back to the origin and identity rather than to their saved goTransList
-            // and goRoList values.
-            goList[i].transform.localPosition = Vector3.zero;
-            goList[i].transform.localRotation = Quaternion.identity;
+            // Parents go back to their saved goTransList and goRoList values.
+            goList[i].transform.localPosition = goTransList[i];
+            goList[i].transform.localRotation = goRoList[i];
             goChildList[i].transform.localPosition = goChildTransList[i];
             goChildList[i].transform.localRotation = goRoChildList[i];
         }
@@ -113,8 +112,8 @@ public class CombinObstructTrigger : MonoBehaviour
                         rot.Add(new Vector3(0, Random.Range(60, 90), Random.Range(-90, 90)));
                     }
                 }
-                // goRoList is never cleared, so it keeps growing on each hit. Only goRoChildList
-                // and the child positions are read back on reset.
+                // goRoList is never cleared, so it keeps growing on each hit. Its first entries,
+                // saved on the first hit, are the ones read back on reset.
                 goRoList.Add(go.localRotation);
                 foreach (Transform child in go)
                 {
