@@ -76,7 +76,8 @@ public class CustomParametersUI : MonoBehaviour {
 		customModel = model;
 		titleLabel.text = model.getTitle();
 		rewardLabel.text = model.getDescribe();
-		if(model.getId() == 49005 || model.getId() == 49006 || model.getId() == 49007)
+		bool excluded = model.getId() == 49005 || model.getId() == 49006 || model.getId() == 49007;
+		if(excluded)
 		{
 			getButton.SetActive(false);
 		}
@@ -89,7 +90,7 @@ public class CustomParametersUI : MonoBehaviour {
 			greyLabel.SetActive(false);
 			getButton.SetActive(false);
 			// Toggling off then on forces NGUI to redraw the button with the new sprite name.
-			getButton.SetActive(true);
+			getButton.SetActive(!excluded);
 			// Each UpdateUI call with a claimable model adds another click handler to the same
 			// button.
 			UIEventListener.Get(getButton.gameObject).onClick += GetButtonHandler;
@@ -101,7 +102,7 @@ public class CustomParametersUI : MonoBehaviour {
 			defaultLabel.SetActive(false);
 			greyLabel.SetActive(true);
 			getButton.SetActive(false);
-			getButton.SetActive(true);
+			getButton.SetActive(!excluded);
 		}
 		
 		if(PlayerSession.getInstance().GetCustomDataIsFinished(model) == -1)
