@@ -272,6 +272,25 @@ public class DailyQuestUI : MonoBehaviour
 
         thisFlyPanel.clipping = UIDrawCall.Clipping.SoftClip;
     }
+
+    /// <summary>
+    /// 行被销毁时，如果隐藏还未执行，则立即隐藏飞行图片并恢复裁剪
+    /// </summary>
+    private void OnDestroy()
+    {
+        if (!IsInvoking("HideFlyIcon"))
+        {
+            return;
+        }
+        if (flyIcon != null)
+        {
+            this.flyIcon.gameObject.SetActive(false);
+        }
+        if (thisFlyPanel != null)
+        {
+            thisFlyPanel.clipping = UIDrawCall.Clipping.SoftClip;
+        }
+    }
     #endregion
 
 
