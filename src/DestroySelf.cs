@@ -46,6 +46,8 @@ public class DestroySelf : MonoBehaviour
         if (flashObject != null)
         {
             isFlash = true;
+            flashObject.SetActive(true);
+            CancelInvoke("FlashShowObject");
             CancelInvoke("FlashHideObject");
             StopCoroutine("FlashHideObject");
             // Blinking starts 2 s before the end. With the default lifeTime of 2 it starts at
@@ -61,6 +63,8 @@ public class DestroySelf : MonoBehaviour
 
         CancelInvoke("FlashHideObject");
         StopCoroutine("FlashHideObject");
+        CancelInvoke("FlashShowObject");
+        isFlash = false;
         if (audioSource != null && PlayerSession.getInstance().PlayerInfo.IsPlayVoice == 1)
         {
             audioSource.Stop();
