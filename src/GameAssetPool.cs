@@ -137,7 +137,7 @@ public class GameAssetPool:MonoBehaviour
     {
         if (_instance == null)
         {
-            _instance = new GameAssetPool();
+            _instance = new GameObject("GameAssetPool").AddComponent<GameAssetPool>();
         }
         return _instance;
     }
