@@ -22,15 +22,15 @@ public class GameBaseProxy
 	///</summary>
 	protected string FormatPostJson (string token, string option, params string[] args)
 	{
-		String toArray = "[\"" + token + "\",\"" + option + "\",";
+		String toArray = "[\"" + EscapeJson (token) + "\",\"" + EscapeJson (option) + "\",";
 		if (args != null && args.Length > 0) {
 			toArray += "[";
 			int count = args.Length;
 			for (int i = 0; i < count; i++) {
 				if (i < count - 1) {
-					toArray += "\"" + args [i] + "\",";
+					toArray += "\"" + EscapeJson (args [i]) + "\",";
 				} else {
-					toArray += "\"" + args [i] + "\"";
+					toArray += "\"" + EscapeJson (args [i]) + "\"";
 				}
 			}
 			toArray += "]";
@@ -39,6 +39,14 @@ public class GameBaseProxy
 		}
 		toArray += "]";
 		return toArray;
+	}
+
+	private static string EscapeJson (string value)
+	{
+		if (value == null) {
+			return string.Empty;
+		}
+		return value.Replace ("\\", "\\\\").Replace ("\"", "\\\"");
 	}
 
 	/// <summary>
