@@ -40,6 +40,9 @@ public class GamePlay : MonoBehaviour
 		/// once started.
 		/// </summary>
 		private Timer gameTime = new Timer (100);
+
+		// Ticks counted on the timer thread, applied on the main thread in Update.
+		private int pendingTicks = 0;
 		
 		void Awake ()
 		{
@@ -90,7 +93,8 @@ public class GamePlay : MonoBehaviour
 
 		void OnDestroy ()
 		{
-
+				gameTime.Stop ();
+				gameTime.Dispose ();
 		}
 
 		private void UnsubscribeEvent ()
@@ -126,6 +130,11 @@ public class GamePlay : MonoBehaviour
 		/// activity run; skipped during the guide, after death, or while a UI panel has taken over.
 		/// </summary>
 		public void myEvent (object source, ElapsedEventArgs e)
+		{
+				System.Threading.Interlocked.Increment (ref pendingTicks);
+		}
+
+		private void ApplyTick ()
 		{
 				if (!PlayerSession.getInstance ().IsCanUseItem || PlayerSession.getInstance ().IsGuide || PlayerSession.getInstance ().heroController.heroLiveStatus == HeroLiveStatusEnum.Dead || !PlayerSession.getInstance ().IsShowUIPanel) {
 						return;
@@ -206,6 +215,10 @@ public class GamePlay : MonoBehaviour
 
 		void Update ()
 		{
+				int ticks = System.Threading.Interlocked.Exchange (ref pendingTicks, 0);
+				for (int i = 0; i < ticks; i++) {
+						ApplyTick ();
+				}
 				// Touch input and the back key are only read on Android and iOS.
 				if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer) {
 						HandleControls ();
