@@ -236,6 +236,7 @@ public class GamePlayPanelController : MonoBehaviour {
 			TweenScale.Begin(go,0.25f,Vector3.zero);
 			break;
 		}
+		iTween.Stop(go);
 		go.SetActive(false);
 
 	}
