@@ -89,6 +89,7 @@ public class HeroSelect : GameBasePanel
 
 
     float addAngle = 45;
+    int changeSteps = 1;
 
     private static HeroSelect instance = null;
     public static HeroSelect getInstance()
@@ -366,6 +367,10 @@ public class HeroSelect : GameBasePanel
             {
                 return;
             }
+        }
+        if (selectid == 0)
+        {
+            return;
         }
         GameObject show;
 
@@ -651,6 +656,7 @@ public class HeroSelect : GameBasePanel
         {
             currentGesture = CurrentGestrue.Rignt;
         }
+        changeSteps = Mathf.Abs(heroIndex - int.Parse(str));
         heroIndex = int.Parse(str);
 
         int index = int.Parse(str);
@@ -706,10 +712,10 @@ public class HeroSelect : GameBasePanel
         switch (currentGesture)
         {
             case CurrentGestrue.Left:
-                addAngle = -45;
+                addAngle = -45 * changeSteps;
                 break;
             case CurrentGestrue.Rignt:
-                addAngle = 45;
+                addAngle = 45 * changeSteps;
                 break;
             case CurrentGestrue.Default:
                 addAngle = 45;
@@ -730,6 +736,7 @@ public class HeroSelect : GameBasePanel
             default:
                 break;
         }
+        changeSteps = 1;
         // All four layers interpolate from roleCenter's angles, not their own, so flower, tree and
         // cloud are expected to share roleCenter's starting rotation. Only the speed multipliers
         // make their end angles differ.
@@ -784,6 +791,7 @@ public class HeroSelect : GameBasePanel
         CancelInvoke("PlayIdle3");
         CancelInvoke("PlayIdleEye");
         CancelInvoke("PlayerIdle1");
+        CancelInvoke("XYYDisplay1Over");
 
         PlayerIdle1();
     }
