@@ -164,7 +164,7 @@ public class ItemPopupPanel : GameBasePanel
                 }
                 else
                 {
-                    go.GetComponent<Item>().SetCuontLabel(itemModel.getCount().ToString());
+                    go.GetComponent<Item>().SetCuontLabel(PlayerSession.getInstance().GetItemModelById((int)models[i].Type).getCount().ToString());
                 }
                 go.GetComponent<Item>().toolId = models[i].Id;
                 go.GetComponent<Item>().price = models[i].getPriceItemCount(); ;
