@@ -153,6 +153,7 @@ public class LoopLink<T>
             }
             p.Next = itemLink;
             itemLink.Next = head;
+            head = itemLink;
             return;
         }
 
@@ -210,6 +211,11 @@ public class LoopLink<T>
             while (q.Next != head)
             {
                 q = q.Next;
+            }
+            if (q == head)
+            {
+                head = null;
+                return;
             }
             head = head.Next;
             q.Next = head;
