@@ -60,6 +60,8 @@ public class MapController : MonoBehaviour
 
     private int riskLevelBossId = 0;
 
+    private Coroutine createMapTileRoutine = null;
+
     /// <summary>
     /// Castle scene (3) gets a far clip plane and exponential fog that begins at 300, so the long
     /// view stays clear. Other scenes clip at 160 with dense squared fog between 50 and 80.
@@ -125,6 +127,10 @@ public class MapController : MonoBehaviour
     /// </summary>
     public void RestartSetup()
     {
+        if (createMapTileRoutine != null) {
+            StopCoroutine(createMapTileRoutine);
+            createMapTileRoutine = null;
+        }
         for (int i = 0; i < tileList.Count; i++) {
             StartCoroutine(DelayDestroy(tileList[i]));
         }
@@ -203,7 +209,7 @@ public class MapController : MonoBehaviour
         // Activity mode never starts the distance-driven loop and lays only these initial tiles.
         PlayerSession.getInstance().heroController.InitHero();
         if (PlayerSession.getInstance().NowActivityId == 0) {
-            StartCoroutine(CreateMapTile());
+            createMapTileRoutine = StartCoroutine(CreateMapTile());
         }
     }
 
@@ -371,6 +377,7 @@ public class MapController : MonoBehaviour
                     break;
                 case TileTypeEnum.ForkRoad:
                     switch (roadDirectionType) {
+                        case RoadDirectionTypeEnum.Default:
                         case RoadDirectionTypeEnum.Middle:
                             newTilePosition = new Vector3(tmpTile.endPointCenter.position.x, tmpTile.endPointCenter.position.y, tmpTile.endPointCenter.position.z);
                             newTileRotation = tmpTile.endPointCenter.rotation;
