@@ -41,8 +41,8 @@ public class MissileFollow : MonoBehaviour
         if (_target == null || _rigidbody == null)
             return;
 
-        // Velocity is reset to world z every physics step, whatever the missile is facing.
-        _rigidbody.velocity = new Vector3(0, 0, _velocity);
+        // Velocity is reset along the missile's facing every physics step.
+        _rigidbody.velocity = transform.forward * _velocity;
 
         // At 5 degrees per second, the turn per physics step is only a fraction of a degree.
         float rotateAmount = _torque * Time.deltaTime;
@@ -51,7 +51,7 @@ public class MissileFollow : MonoBehaviour
         Vector3 direction = _target.position - transform.position;
         Quaternion quaternionDir = Quaternion.LookRotation(direction);
         Quaternion rotation = Quaternion.RotateTowards(transform.rotation, quaternionDir, rotateAmount);
-        _rigidbody.MoveRotation(_rigidbody.rotation * rotation);
+        _rigidbody.MoveRotation(rotation);
     }
 
     void OnCollisionEnter(Collision collisoin)
