@@ -70,8 +70,8 @@ public class MoveTest : MonoBehaviour {
             var dir=targetPoint-transform.position;
             Quaternion rotation = Quaternion.LookRotation(dir);
             transform.rotation = rotation;
-            // Within conditionValue of the target the object hides and stops, so with this check
-            // loop and pingpong seldom get the chance to act.
+            // Within conditionValue of the target a once move hides and stops;
+            // loop and pingpong are handled by MoveSelect.
             if (Vector3.Distance(transform.position, targetPoint) > conditionValue)
             {
                 transform.Translate(Vector3.forward * speed * Time.deltaTime);
@@ -79,8 +79,11 @@ public class MoveTest : MonoBehaviour {
             else
             {
                 Debug.Log("come on baby");
-                isMove = false;
-                gameObject.SetActive(false);
+                if (moveType == MoveType.once)
+                {
+                    isMove = false;
+                    gameObject.SetActive(false);
+                }
             }
 
             MoveSelect();
