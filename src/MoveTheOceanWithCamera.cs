@@ -17,9 +17,11 @@ public class MoveTheOceanWithCamera : MonoBehaviour {
     void MoveWithCamera()
     {
         // Follows the camera in x and z while keeping its own height.
-        float x = camera.transform.localPosition.x;
-        float z = camera.transform.localPosition.z;
-        transform.position = new Vector3(x, transform.localPosition.y, z);
+        Camera sceneCamera = Camera.main;
+        if (sceneCamera == null) return;
+        float x = sceneCamera.transform.position.x;
+        float z = sceneCamera.transform.position.z;
+        transform.position = new Vector3(x, transform.position.y, z);
     }
 
 }
