@@ -63,6 +63,10 @@ public class MySpliteStringUtil
             }
 
         }
+        else if (dataString.Length > 0)
+        {
+            rt_list.Add(int.Parse(dataString));
+        }
 
         return rt_list;
     }
