@@ -66,6 +66,16 @@ public class ObstructTriggerMove : MonoBehaviour
                 statue.setMyActive(false);
             }
         }
+        if (isCollider)
+        {
+            for (int j = 0; j < goList.Count; j++)
+            {
+                goList[j].transform.localPosition = goTransList[j];
+                goList[j].transform.localRotation = goRoList[j];
+                goChildList[j].transform.localPosition = goChildTransList[j];
+                goChildList[j].transform.localRotation = goRoChildList[j];
+            }
+        }
         isCollider = true;
         // 8 ticks at 0.1 each, about 80 frames.
         time = 8;
