@@ -51,7 +51,6 @@ public class PausePop : MonoBehaviour {
             PlayerSession.getInstance().IsFromGamePlayToMainMenu = true;
             MusicManager.GetInstance().OpenAllAudioSource();
             MusicManager.GetInstance().PlayUIAudio(14024);
-            StartCoroutine("LoadLevel");
             Time.timeScale = 1;
             PlayerSession.getInstance().heroMoveController.RestartGamePlay();
             PlayerSession.getInstance().SavePlayerMaxCountAndTotalCount(PlayerSession.getInstance().GetPlayScore());
