@@ -27,7 +27,6 @@ public class PopConfirmNotice : MonoBehaviour
             PlayerSession.getInstance().IsFromGamePlayToMainMenu = true;
             MusicManager.GetInstance().OpenAllAudioSource();           
             MusicManager.GetInstance().PlayUIAudio(14024);
-            StartCoroutine("LoadLevel");
             // Invoke below counts scaled time, so the delayed load fires only while timeScale is
             // above zero.
             Time.timeScale = 1;
@@ -55,6 +54,7 @@ public class PopConfirmNotice : MonoBehaviour
             RiskLevelController.GetInstance().ResetData();
             RiskLevelController.GetInstance().NowRiskLevelId = 0;
             RiskLevelController.GetInstance().isFromGameplayToMenu = true;
+            Time.timeScale = 1;
             MusicManager.GetInstance().PlayUIAudio(14024);
 
             // The music object is detached and reset to the origin with zero scale before the menu
