@@ -6,6 +6,7 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 {
 	//队列
 	private static List<PossibilitiesModel> modelList = null;
+	private static bool modelListExpanded = false;
 	//tag
 	private string defaulttag = "produce";
 	private string defaultpath = "Config/PossibilityOfItemProduce_Config";
@@ -15,7 +16,11 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 	//对外方法
 	List<PossibilitiesModel> PossibilitiesModelSetRemote.GetContentModelList()
 	{
-		doSpecial(ref modelList);
+		if(!modelListExpanded)
+		{
+			doSpecial(ref modelList);
+			modelListExpanded = true;
+		}
 		return modelList;
 	}
 	
@@ -37,6 +42,7 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 		}
 		LoadXMLUtl.LoadAndToXml(_path,_tag, modelAttributes, ref valueList);
 		modelList = GenerateModelList(valueList);
+		modelListExpanded = false;
 	}
 
 	/// <summary>
