@@ -51,8 +51,8 @@ public class ShowGetGoldCoinController : MonoBehaviour {
 
     public void ShowAlert(int score, Vector3 point, FlyItemTypeEnum type, int collectionWordsId)
     {
-        // Stored in a field because GetShowPrefab reads it one frame later. Two calls in the same
-        // frame both use the id from the second call.
+        // Stored in a field because GetShowPrefab reads it one frame later. ShowOne keeps its own
+        // copy and restores it before the pool is searched.
         wordsId = collectionWordsId;
         switch (type)
         {
@@ -87,8 +87,10 @@ public class ShowGetGoldCoinController : MonoBehaviour {
 
     IEnumerator ShowOne(int score, Vector3 point, FlyItemTypeEnum type)
     {
+        int id = wordsId;
         // Waiting one frame lets the Dispear calls above run before the pool is searched.
         yield return null;
+        wordsId = id;
         ShowGetGoldCoin comp = GetShowPrefab(type);
 
         // Parent, scale and position are reset on every reuse, because a pooled popup may have
