@@ -147,6 +147,7 @@ public class SignPop : MonoBehaviour {
 		// Cells are rebuilt each time the popup opens.
 		GameObjectUtil.DestroyChildren(panelParent);
 		GameObjectUtil.DestroyChildren (panelNextThreeDaysParent);
+		resetSignListEvent = null;
 		List<SignInModel> models = PlayerSession.getInstance().GetAllSignInModelList();
 		StartCoroutine(UpdateModel(models));
 	}
@@ -178,8 +179,8 @@ public class SignPop : MonoBehaviour {
 
             go.SetActive(true);
             go.GetComponent<SignList>().UpdateUI(models[i]);
-			// Each rebuild adds the new cells to the event; Disable's clear is never called by
-			// Unity.
+			// Each rebuild adds the new cells to the event after OnEnable clears the old ones;
+			// Disable's clear is never called by Unity.
 			resetSignListEvent += go.GetComponent<SignList>().RestBackGround;
 			yield return null;
 		}
