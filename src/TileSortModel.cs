@@ -111,6 +111,7 @@ public class TileSortModel {
 			size --;
 		}
 		tile = new List<SortModel>();
+		int totalWeight = 0;
 		for(int i=0; i<size; i++){
 			String[] arrs = tileTypes[i].Split(',');
 			
@@ -120,17 +121,19 @@ public class TileSortModel {
 			
 			SortModel tempSortModel = new SortModel();
 			tempSortModel.setId(int.Parse(arrs[0])); //赋值 SortModel id
+			tempSortModel.setWeight(arrs.Length > 1 ? int.Parse(arrs[1]) : 0);
 			tile.Add(tempSortModel);
+			totalWeight += tempSortModel.getWeight();
 
 		}
 
-		// The roll is in 0..9. With all weights at 0, only a roll of 0 matches the first tile, and
-		// every other roll falls through to it as well, so the first tile is always returned.
-		int randomIndex = UnityEngine.Random.Range(0, 10);
+		// The roll is in 0..totalWeight-1 and each tile covers a span as wide as its weight. With all
+		// weights at 0 no tile matches, so the first tile is returned.
+		int randomIndex = UnityEngine.Random.Range(0, totalWeight);
 		int tempIndex = 0;
 		for(int i=0; i<size; i++){
 			tempIndex = tempIndex + tile[i].getWeight();
-			if(randomIndex <= tempIndex){
+			if(randomIndex < tempIndex){
 				return tile[i].getId();
 			}
 		}
