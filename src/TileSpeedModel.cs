@@ -64,7 +64,7 @@ public class TileSpeedModel {
 		}
 		int currentRate = UnityEngine.Random.Range(0, 10);
 
-		if(currentRate <= this.rate ){
+		if(currentRate < this.rate ){
 			return this.bossId;
 		}
 		return 0;
@@ -82,7 +82,7 @@ public class TileSpeedModel {
 			this.isChangeScene = true;
 		}else{
 			int currentRate = UnityEngine.Random.Range(0, 10);
-			if(currentRate <= rate ){
+			if(currentRate < rate ){
 				isChangeScene = true;
 			}else{
 				isChangeScene = false;
