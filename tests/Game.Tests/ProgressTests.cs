@@ -56,9 +56,13 @@ public class ProgressTests : GameTest
         DailyQuestUI row = panel.panelParent.GetComponentInChildren<DailyQuestUI>();
         Assert.Equal("奔跑吧小羊", row.dailyQuestName.text);
         Assert.True(row.prize_GameObjcet.activeSelf);
+        UISprite fly = row.flyIcon;
         row.prize_Button.SendMessage("OnClick");
         Frames(2);
         Assert.Equal(300, session.GetItemModelById(3012).getCount());
+        // The claimed row is rebuilt at once: its prize's flight leaves nothing on screen and the fly panel clips again.
+        Assert.False(fly.gameObject.activeSelf);
+        Assert.Equal(UIDrawCall.Clipping.SoftClip, panel.flyParent.GetComponent<UIPanel>().clipping);
         row = panel.panelParent.GetComponentInChildren<DailyQuestUI>();
         Assert.Equal("星星收集", row.dailyQuestName.text);
         Assert.False(row.prize_GameObjcet.activeSelf);
@@ -69,6 +73,35 @@ public class ProgressTests : GameTest
         NewSession();
         Assert.Equal(1, PlayerSession.getInstance().GetDailyQuest3List()[0].IsGetPrize);
         Assert.Equal(1500, PlayerSession.getInstance().GetItemModelById(3012).getCount());
+    }
+
+    [Fact]
+    public void AFinishedRedBagCollectionsPrizeIsClaimedFromItsRowAndTheReopenedPanelShowsTheRowClaimed()
+    {
+        Player.LoadFirstScene();
+        PlayerSession.getInstance().SaveCollectionProgress(10);
+        CollectionPanel panel = Wire<CollectionPanel>("collections", p =>
+        {
+            p.panelParent = new GameObject("grid").AddComponent<UIGrid>().transform;
+            p.prefab = Wire<CollectionUI>("collection", c =>
+            {
+                c.prize_Icon = new[] { new GameObject("icon").AddComponent<UISprite>(), new GameObject("icon").AddComponent<UISprite>() };
+                c.prize_Count = new[] { new GameObject("count").AddComponent<UILabel>(), new GameObject("count").AddComponent<UILabel>() };
+            }, prefab: true).gameObject;
+        });
+        Frames(7);
+        CollectionUI row = panel.panelParent.GetComponentInChildren<CollectionUI>();
+        Assert.True(row.prize_Button.gameObject.activeSelf && row.prize_GameObjcet.activeSelf);
+        int stars = Count(3012);
+        row.prize_Button.SendMessage("OnClick");
+        Assert.Equal(stars + 200, Count(3012));
+
+        panel.gameObject.SetActive(false);
+        panel.gameObject.SetActive(true);
+        Frames(7);
+        row = panel.panelParent.GetComponentInChildren<CollectionUI>();
+        Assert.True(row.prize_HaveGetObjcet.activeSelf);
+        Assert.False(row.prize_GameObjcet.activeSelf || row.prize_Button.gameObject.activeSelf);
     }
 
     [Fact]
