@@ -315,6 +315,30 @@ public class RunTests : GameTest, IDisposable
     }
 
     [Fact]
+    public void ARiskLevelPausedByTheBackKeyGoesHomeFromItsPausePopsConfirm()
+    {
+        RiskLevelController.GetInstance().NowRiskLevelId = 21001;
+        StartRun();
+        PopViewGamePlayControl pops = PopViewGamePlayControl.getInstance();
+        pops.everyDayDuty = Popup<PausePop>(pops, p =>
+        {
+            p.confirmpanel = Popup<PopConfirmNotice>(p);
+            p.panelParent = Child<UIGrid>(p, "grid").transform;
+        });
+        Input.PressKey(KeyCode.Escape);
+        Frames(1);
+        Input.ReleaseKey(KeyCode.Escape);
+        Assert.Equal(0f, Time.timeScale);
+        PausePop pause = pops.everyDayDuty.GetComponent<PausePop>();
+        pause.homeButton.SendMessage("OnClick");
+        Frames(1);
+        pause.confirmpanel.GetComponent<PopConfirmNotice>().ConfirmButton.SendMessage("OnClick");
+        Frames(30);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal("LoadScenePro", Application.loadedLevelName);
+    }
+
+    [Fact]
     public void ARiskLevelReplayedForFewerStarsKeepsTheBestCountAndPaysNoPrizeAgain()
     {
         PlayerSession.getInstance().SaveGetStarCount(21001, 3);
