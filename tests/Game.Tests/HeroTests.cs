@@ -74,9 +74,12 @@ public class HeroTests : GameTest
     [Fact]
     public void TheUnlockPopupUnlocksTheHeroWithGemsWhenTheBellsAreTooFewAndTheHeroStaysUnlocked()
     {
-        Menu().OnChangeHero("2");
+        HeroSelect heroes = Menu();
+        heroes.OnChangeHero("2");
         PlayerSession session = PlayerSession.getInstance();
         Assert.Equal(LYY, session.selectHeroId);
+        Frames(60);
+        Assert.Equal(90f, heroes.roleCenter.transform.localEulerAngles.z, 3); // two heroes on, two 45° steps
         session.SaveItemCount(Bells, 29);
         session.SaveItemCount(Gems, 100);
         PopUnlockHeroPanel popup = Wire<PopUnlockHeroPanel>("unlockHero");
