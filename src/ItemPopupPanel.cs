@@ -147,8 +147,7 @@ public class ItemPopupPanel : GameBasePanel
             GameObject go = CreateShop(itemPrefab);
             if (go != null)
             {
-                // Both lookups use the price currency id, not the shop item id.
-                ItemModel itemModel = PlayerSession.getInstance().GetItemModelById(models[i].getPriceItemId());
+                // The currency icon is looked up by the price currency id, not the shop item id.
                 ItemModel configItemModel = ConfigContext.GetInstance().GetItemById(models[i].getPriceItemId());
 
                 // The row is re-parented with its scale reset to one, so the grid lays out rows at
