@@ -67,9 +67,9 @@ public class GameOverPanel : MonoBehaviour {
 		
 		Debug.Log("33222222 befroe-->" + PlayerSession.getInstance().GetPlayScore() + "nowHeroModel.ScoreAddition->" + heroModel.ScoreAddition);
 		
-		// The stored score is multiplied by ScoreAddition minus one, so 1000 points with
-		// ScoreAddition 1.5 becomes 500. Awake runs once per instance, so this happens only on the
-		// first load.
+		// setPlayScore adds: the score times ScoreAddition minus one is the bonus, so 1000 points
+		// with ScoreAddition 1.5 becomes 1500. Awake runs once per instance, so this happens only on
+		// the first load.
 		PlayerSession.getInstance().setPlayScore(Convert.ToInt32(PlayerSession.getInstance().GetPlayScore() * (heroModel.ScoreAddition - 1.0f)));
 		
 		Debug.Log("33333 after-->"+PlayerSession.getInstance().GetPlayScore());
