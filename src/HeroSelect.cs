@@ -363,10 +363,6 @@ public class HeroSelect : GameBasePanel
         if (onShowpet!=null)
         {
             onShowpet.SetActive(false);
-            if (selectid == 0)
-            {
-                return;
-            }
         }
         if (selectid == 0)
         {
