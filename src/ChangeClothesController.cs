@@ -79,6 +79,15 @@ public class ChangeClothesController : MonoBehaviour
 		// session.
 		UpdateClothesIcon(PlayerSession.getInstance().selectHeroId);
 	}
+
+	void OnDisable()
+	{
+		UIEventListener.Get(selectButton).onClick -= SelectButtonHandler;
+		UIEventListener.Get(unclockButton).onClick -= UnClockButtonHandler;
+		UIEventListener.Get(selectHeroPreButton).onClick -= SelectHeroPreButtonHandler;
+		UIEventListener.Get(selectHeroNextButton).onClick -= SelectHeroNextButtonHandler;
+		UIEventListener.Get(clothesButton).onClick -= ClothesButtonHandler;
+	}
 	
 	
 
