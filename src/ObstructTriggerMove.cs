@@ -39,16 +39,21 @@ public class ObstructTriggerMove : MonoBehaviour
             if (time < 0)//time格子消失的时间
             {
                 isCollider = false;
-                for (int i = 0; i < goList.Count; i++)
-                {
-                    // Resets each piece to the pose saved on hit; goRoList is indexed from the
-                    // start of the list, so rotations from earlier hits are used again.
-                    goList[i].transform.localPosition = goTransList[i];
-                    goList[i].transform.localRotation = goRoList[i];
-                    goChildList[i].transform.localPosition = goChildTransList[i];
-                    goChildList[i].transform.localRotation = goRoChildList[i];
-                }
+                PutPiecesBack();
             }
+        }
+    }
+
+    void PutPiecesBack()
+    {
+        for (int i = 0; i < goList.Count; i++)
+        {
+            // Resets each piece to the pose saved on hit; goRoList is indexed from the
+            // start of the list, so rotations from earlier hits are used again.
+            goList[i].transform.localPosition = goTransList[i];
+            goList[i].transform.localRotation = goRoList[i];
+            goChildList[i].transform.localPosition = goChildTransList[i];
+            goChildList[i].transform.localRotation = goRoChildList[i];
         }
     }
     /// <summary>
@@ -68,13 +73,7 @@ public class ObstructTriggerMove : MonoBehaviour
         }
         if (isCollider)
         {
-            for (int j = 0; j < goList.Count; j++)
-            {
-                goList[j].transform.localPosition = goTransList[j];
-                goList[j].transform.localRotation = goRoList[j];
-                goChildList[j].transform.localPosition = goChildTransList[j];
-                goChildList[j].transform.localRotation = goRoChildList[j];
-            }
+            PutPiecesBack();
         }
         isCollider = true;
         // 8 ticks at 0.1 each, about 80 frames.
