@@ -6,7 +6,6 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 {
 	//队列
 	private static List<PossibilitiesModel> modelList = null;
-	private static bool modelListExpanded = false;
 	//tag
 	private string defaulttag = "produce";
 	private string defaultpath = "Config/PossibilityOfItemProduce_Config";
@@ -16,11 +15,6 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 	//对外方法
 	List<PossibilitiesModel> PossibilitiesModelSetRemote.GetContentModelList()
 	{
-		if(!modelListExpanded)
-		{
-			doSpecial(ref modelList);
-			modelListExpanded = true;
-		}
 		return modelList;
 	}
 	
@@ -42,7 +36,7 @@ public class PossibilitiesModelSet:XmlSet,PossibilitiesModelSetRemote,XmlSetRemo
 		}
 		LoadXMLUtl.LoadAndToXml(_path,_tag, modelAttributes, ref valueList);
 		modelList = GenerateModelList(valueList);
-		modelListExpanded = false;
+		doSpecial(ref modelList);
 	}
 
 	/// <summary>
