@@ -41,7 +41,6 @@ public class GamePlay : MonoBehaviour
 		/// </summary>
 		private Timer gameTime = new Timer (100);
 
-		// Ticks counted on the timer thread, applied on the main thread in Update.
 		private int pendingTicks = 0;
 		
 		void Awake ()
@@ -126,14 +125,17 @@ public class GamePlay : MonoBehaviour
 		#endregion
 
 		/// <summary>
-		/// Each tick adds one point in a normal run, or takes 0.1 s from the remaining time in an
-		/// activity run; skipped during the guide, after death, or while a UI panel has taken over.
+		/// Runs on the timer thread and only counts the tick; Update applies it on the main thread.
 		/// </summary>
 		public void myEvent (object source, ElapsedEventArgs e)
 		{
 				System.Threading.Interlocked.Increment (ref pendingTicks);
 		}
 
+		/// <summary>
+		/// Each tick adds one point in a normal run, or takes 0.1 s from the remaining time in an
+		/// activity run; skipped during the guide, after death, or while a UI panel has taken over.
+		/// </summary>
 		private void ApplyTick ()
 		{
 				if (!PlayerSession.getInstance ().IsCanUseItem || PlayerSession.getInstance ().IsGuide || PlayerSession.getInstance ().heroController.heroLiveStatus == HeroLiveStatusEnum.Dead || !PlayerSession.getInstance ().IsShowUIPanel) {
