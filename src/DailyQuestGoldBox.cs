@@ -87,10 +87,10 @@ public class DailyQuestGoldBox : MonoBehaviour {
 		if(DailyQuestController.GetInstance().GetHaveFinishDailyQuestCount()>=DailyQuestController.GetInstance().GetTotalDailyQuestCount()){
 			if(PlayerSession.getInstance().PlayerInfo.IsGetDailyQuestPrize==0){
 				goldBoxTransform.GetComponent<UISprite>().spriteName="NewYellowButton_150";
-			}
-			if(lightLabel!=null && greyLabel!=null){
-				lightLabel.SetActive(true);
-				greyLabel.SetActive(false);			
+				if(lightLabel!=null && greyLabel!=null){
+					lightLabel.SetActive(true);
+					greyLabel.SetActive(false);			
+				}
 			}else{
 				goldBoxTransform.GetComponent<UISprite>().spriteName="NewYellowButtonBlack_150";
 				if(lightLabel!=null && greyLabel!=null){

@@ -76,6 +76,41 @@ public class ProgressTests : GameTest
     }
 
     [Fact]
+    public void TheDailyChestIsLitOnceEveryQuestIsDoneAndShowsGreyWhenReopenedAfterItsClaim()
+    {
+        Player.LoadFirstScene();
+        PlayerSession.getInstance().SaveDailyQuestToLocalData(new List<DailyQusetModel> { new DailyQusetModel { Id = 1, IsFinish = 1 } });
+        DailyQuestController.GetInstance().InitDailyQuestList();
+        DailyQuestGoldBox chest = Wire<DailyQuestGoldBox>("chest", c =>
+        {
+            c.goldBoxTransform = new GameObject("box").AddComponent<UISprite>().transform;
+            c.myGoldBoxPanel = Wire<GoldBoxPanel>("goldbox", p =>
+            {
+                p.goldBoxGameObject = Wire<GoldBoxOpen>("box").gameObject;
+                p.prizeListGameObjcet = Wire<GoldBoxPrizeList>("prizes").gameObject;
+            });
+        });
+        UISprite box = chest.goldBoxTransform.GetComponent<UISprite>();
+        Assert.True(chest.lightLabel.activeSelf);
+        GameObject light = chest.lightLabel, grey = chest.greyLabel;
+        chest.lightLabel = chest.greyLabel = null; // a chest with no labels shows its state by its sprite alone
+        chest.gameObject.SetActive(false);
+        chest.gameObject.SetActive(true);
+        Assert.Equal("NewYellowButton_150", box.spriteName);
+
+        chest.lightLabel = light;
+        chest.greyLabel = grey;
+        Frames(1);
+        box.SendMessage("OnClick");
+        Frames(200);
+        Assert.Equal(1, PlayerSession.getInstance().PlayerInfo.IsGetDailyQuestPrize);
+        chest.gameObject.SetActive(false);
+        chest.gameObject.SetActive(true);
+        Assert.Equal("NewYellowButtonBlack_150", box.spriteName);
+        Assert.True(grey.activeSelf && !light.activeSelf);
+    }
+
+    [Fact]
     public void AFinishedRedBagCollectionsPrizeIsClaimedFromItsRowAndTheReopenedPanelShowsTheRowClaimed()
     {
         Player.LoadFirstScene();
