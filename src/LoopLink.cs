@@ -73,7 +73,6 @@ public class LoopLink<T>
                 p = p.Next;
             }
             p.Data = value.Data;
-            p.Next = value.Next;
         }
     }
 
