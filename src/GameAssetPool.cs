@@ -705,9 +705,8 @@ public class GameAssetPool:MonoBehaviour
     }
 
     /// <summary>
-    /// A candidate must be inactive and must not be the fork-road or start tile. It is added once
-    /// for every exclude entry it differs from, so a tile can appear several times, which weights
-    /// its chance of being picked.
+    /// A candidate must be inactive, must not be the fork-road or start tile, and must not share
+    /// its id with any exclude entry.
     /// </summary>
     public MapTile GetRandomTile(List<MapTile> excludeTiles)
     {
@@ -725,12 +724,9 @@ public class GameAssetPool:MonoBehaviour
             if (!tileList[i].gameObject.activeSelf)
             {
                 int id = tileList[i].getId();
-                for (int j = 0; j < excludeTiles.Count; j++)
+                if (id != MapForkRoadId && id != MapStartId && !excludeTiles.Exists(t => t.getId() == id))
                 {
-                    if (id != MapForkRoadId && id != MapStartId && id != excludeTiles[j].getId())
-                    {
-                        resultTiles.Add(tileList[i]);
-                    }
+                    resultTiles.Add(tileList[i]);
                 }
             }
         }
@@ -739,7 +735,7 @@ public class GameAssetPool:MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the same selection and weighting as GetRandomTile(excludeTiles), and also requires a
+    /// Uses the same selection as GetRandomTile(excludeTiles), and also requires a
     /// matching tile type.
     /// </summary>
     public MapTile GetRandomTileByTileType(List<MapTile> excludeTiles,TileTypeEnum tileType)
@@ -758,12 +754,9 @@ public class GameAssetPool:MonoBehaviour
             if (!tileList[i].gameObject.activeSelf)
             {
                 int id = tileList[i].getId();
-                for (int j = 0; j < excludeTiles.Count; j++)
+                if (id != MapForkRoadId && id != MapStartId && !excludeTiles.Exists(t => t.getId() == id)&&tileList[i].getTileType()==tileType)
                 {
-                    if (id != MapForkRoadId && id != MapStartId && id != excludeTiles[j].getId()&&tileList[i].getTileType()==tileType)
-                    {
-                        resultTiles.Add(tileList[i]);
-                    }
+                    resultTiles.Add(tileList[i]);
                 }
             }
         }
